@@ -1,0 +1,51 @@
+namespace Assets.game.logic.analytics.Dummy {
+    /// <summary>
+    /// Every Report overload is a no-op, so all events are accepted and discarded.
+    /// </summary>
+    public sealed class DummyAnalytics : BaseAnalytics {
+
+        /// <summary>
+        /// Needs no setup, so it can stand in wherever IAnalytics is required.
+        /// </summary>
+        public DummyAnalytics () {}
+        protected override void Report (string evt) {
+
+        }
+
+        protected override void Report (string evt, AnalyticArg arg1, AnalyticArg arg2) {
+
+        }
+
+        protected override void Report (string evt, AnalyticArg arg1, AnalyticArg arg2, AnalyticArg arg3) {
+
+        }
+
+        protected override void Report (string evt, string p1, string p2) {
+
+        }
+
+        protected override void Report (string evt, string p1, int p2) {
+
+        }
+
+        protected override void Report (string evt, string p1, string p2, string p3) {
+
+        }
+
+        protected override void Report (string evt, string p1, string p2, int p3) {
+
+        }
+
+        protected override void Report (string evt, string p1, string p2, AnalyticArg arg1) {
+
+        }
+
+        protected override void Report (string evt, string p1, string p2, string p3, string p4) {
+
+        }
+
+        protected override void Report (string evt, string p1, string p2, string p3, int p4) {
+
+        }
+    }
+}

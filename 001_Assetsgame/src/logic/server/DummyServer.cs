@@ -1,0 +1,39 @@
+using DraneTro.Async;
+
+namespace Assets.game.logic.server {
+    /// <summary>
+    /// Never authenticates and reports no server-side changes. Every operation returns
+    /// Future.Value() without doing any work.
+    /// </summary>
+    public class DummyServer : IServer {
+        public DummyServer () {}
+
+        public bool isAuthenticated { get { return false; } }
+
+        public bool isUserDataChangedOnServer { get { return false; } }
+
+        public Future AuthGooglePlay (string token) {
+            return Future.Value();
+        }
+
+        public Future AuthGameCenter (string token) {
+            return Future.Value();
+        }
+
+        public Future LinkVK (string token) {
+            return Future.Value();
+        }
+
+        public Future Logout () {
+            return Future.Value();
+        }
+
+        public Future DownloadUserData () {
+            return Future.Value();
+        }
+
+        public Future UploadUserData () {
+            return Future.Value();
+        }
+    }
+}

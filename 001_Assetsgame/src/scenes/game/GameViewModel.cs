@@ -1,0 +1,67 @@
+using System;
+using Assets.game.views.game;
+
+namespace Assets.game.scenes.game
+{
+	internal class GameViewModel : IGameViewModel
+	{
+		#region Public properties
+		public Action onSettingsClick { get; set; }
+		public IGameCheckpointViewModel checkpoint { get; set; }
+		public IGameChestViewModel cleaning { get; set; }
+		public IGameChestViewModel chest { get; set; }
+		public IGameQueryViewModel query { get; set; }
+		#endregion
+	}
+
+	/// <summary>
+	/// Holds chest state as atoms. The public properties start out bound to the private atoms, so
+	/// SetTitle and SetUnlocked reach the view unless a caller reassigns them.
+	/// </summary>
+	internal class GameChestViewModel : IGameChestViewModel
+	{
+		#region Fields
+		private DraneTro.Async.Atom<string> m_title = DraneTro.Async.Atom.Value<string>(null);
+		private DraneTro.Async.Atom<bool> m_unlocked = DraneTro.Async.Atom.Value(false);
+		#endregion
+
+		#region Public properties
+		public DraneTro.Async.IAtom<string> title { get; set; }
+		public DraneTro.Async.IAtom<bool> unlocked { get; set; }
+		public Action onUnlock { get; set; }
+		#endregion
+
+		#region Constructors
+		public GameChestViewModel()
+		{
+			title = m_title;
+			unlocked = m_unlocked;
+		}
+		#endregion
+
+		#region Public methods
+		/// <summary>
+		/// Does nothing when no onUnlock handler is set.
+		/// </summary>
+		public void OnUnlockClick()
+		{
+			if(onUnlock != null)
+				onUnlock.Invoke();
+		}
+
+		public void SetUnlocked(bool unlocked)
+		{
+			m_unlocked.value = unlocked;
+		}
+
+		/// <summary>
+		/// The argument is a localization key, not display text; the stored title is the localized
+		/// string.
+		/// </summary>
+		public void SetTitle(string title)
+		{
+			m_title.value = DraneTro.Localization.Localization.Localize(title);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,13 @@
+using DraneTro.Async;
+
+namespace Assets.game.views.collection
+{
+	//------------------------------------------------------------------------------
+	//	VIEW
+	//------------------------------------------------------------------------------
+
+	public sealed class CollectionLevelsView : CollectionPageView<ICollectionLevelsViewModel>
+	{
+
+	}
+}

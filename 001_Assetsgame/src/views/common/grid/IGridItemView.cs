@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.game.views.common.grid {
+    /// <summary>
+    /// CalcSize takes the model as an argument, so a size can be computed for any model, not only
+    /// the bound one.
+    /// </summary>
+    public interface IGridItemView<TItemViewModel> : IView<TItemViewModel>, IView {
+        Vector2 CalcSize(TItemViewModel model);
+    }
+}

@@ -1,0 +1,17 @@
+using DraneTro.Async;
+
+namespace Assets.game.views.footerPanel {
+    public interface IFooterPaneModel {
+        IAtom<string> newSets { get; }
+        IAtom<string> canSpin { get; }
+        /// <summary>
+        /// newBonus is a concrete Atom, unlike the IAtom members beside it.
+        /// </summary>
+        Atom<bool> newBonus { get; }
+        void OnRouletteClick();
+        void OnCollectionClick();
+        void OnShopClick();
+        void OnSetsClick();
+        void OnPlayClick();
+    }
+}

@@ -1,0 +1,11 @@
+using Assets.game.views.common.primitives;
+
+namespace Assets.game.views.store.items {
+    /// <summary>
+    /// type is a plain StoreActionType rather than an atom, unlike the action button.
+    /// </summary>
+    public interface IStoreActionButtonItem : IStoreGridItem, IHasKey {
+        StoreActionType type { get; }
+        ITextButton action { get; }
+    }
+}
