@@ -1,0 +1,7 @@
+namespace DraneTro.Switchers.Probability
+{
+    public interface IHasProbability
+    {
+        float probability { get; }
+    }
+}

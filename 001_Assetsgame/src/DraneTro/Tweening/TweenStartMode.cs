@@ -1,0 +1,10 @@
+namespace DraneTro.Tweening
+{
+    public enum TweenStartMode
+    {
+        /// <summary>
+        /// Tweens already running on the object are cancelled first.
+        /// </summary>
+        Kill,
+    }
+}
