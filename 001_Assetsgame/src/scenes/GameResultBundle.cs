@@ -6,7 +6,7 @@ namespace Assets.game.scenes {
     /// Arguments for the result screen; oldStars and newStars carry the star count before and after
     /// this level.
     /// </summary>
-    internal struct GameResultBundle {
+    public struct GameResultBundle {
         public int levelNum;
         public LevelDef levelDef;
         public int oldStars;

@@ -1,5 +1,6 @@
 using System;
 using Assets.game.model.item;
+using Assets.game.scenes;
 using UnityEngine;
 
 namespace Assets.game.logic.analytics {

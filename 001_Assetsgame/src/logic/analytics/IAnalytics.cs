@@ -1,4 +1,5 @@
 using Assets.game.model.item;
+using Assets.game.scenes;
 
 namespace Assets.game.logic.analytics {
     /// <summary>

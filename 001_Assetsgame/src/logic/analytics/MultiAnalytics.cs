@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.game.model.item;
+using Assets.game.scenes;
 
 namespace Assets.game.logic.analytics
 {

@@ -144,10 +144,9 @@ namespace Assets.game.logic.account.local
                         .Where(o => o.droppableFromRoulette)
                         .Where(o => !exists(o.key));
 
-            IAccount iaccount = this;
-            m_droppableKnives = Atom.Func(() => getDroppable(iaccount.knives.value.Select(m_itemRepo.GetKnife).ToArray(), k => m_knives.value.Contains(k)));
-            m_droppableCharacters = Atom.Func(() => getDroppable(iaccount.characters.value.Select(m_itemRepo.GetCharacter).ToArray(), k => m_characters.value.Contains(k)));
-            m_droppableBoxes = Atom.Func(() => getDroppable(iaccount.boxes.value.Select(m_itemRepo.GetBox).ToArray(), k => m_boxes.value.Contains(k)));
+            m_droppableKnives = Atom.Func(() => getDroppable(m_itemRepo.knives, k => m_knives.value.Contains(k)));
+            m_droppableCharacters = Atom.Func(() => getDroppable(m_itemRepo.characters, k => m_characters.value.Contains(k)));
+            m_droppableBoxes = Atom.Func(() => getDroppable(m_itemRepo.boxes, k => m_boxes.value.Contains(k)));
 
             // One filtered atom per rarity for each item kind. IsDroppable and SpinRoulette look
             // them up by rarity, so every rarity in AllItemRarities must be added here.

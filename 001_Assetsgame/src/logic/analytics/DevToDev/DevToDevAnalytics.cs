@@ -1,5 +1,6 @@
 using Assets.game.model.item;
 using Assets.game.model.shared.award;
+using Assets.game.scenes;
 using DevToDev;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,0 +1,19 @@
+using OEPFramework;
+
+namespace Assets.game.model.starterpack {
+    public class StarterpackItemDef {
+        public bool enabled;
+        public int intervalMinutes;
+        public int intervalActiveMinutes;
+
+        /// <summary>
+        /// The offer repeats every intervalMinutes and is on sale for the first
+        /// intervalActiveMinutes of each cycle.
+        /// </summary>
+        public StarterpackItemDef (RawNode config) {
+            enabled = config.GetBool("enabled");
+            intervalMinutes = config.GetInt("interval_minutes");
+            intervalActiveMinutes = config.GetInt("interval_active_minutes");
+        }
+    }
+}

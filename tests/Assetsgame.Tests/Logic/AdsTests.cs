@@ -1,0 +1,111 @@
+using System;
+using Assets.game.logic.account;
+using Assets.game.logic.ads;
+using Assets.game.model.ads;
+using DraneTro.Ads;
+using DraneTro.Purchasing;
+using OEPFramework;
+using Xunit;
+using static Assetsgame.Tests.Services;
+
+namespace Assetsgame.Tests
+{
+    [Collection("Engine")]
+    public class AdsTests
+    {
+        private readonly string m_dir = Start();
+
+        [Fact]
+        public void BannerShowsFromTheSecondSessionUntilAPurchaseOrNoAds()
+        {
+            Assert.False(Get<Ads>().isBannerVisible);
+
+            Start(m_dir);
+            var ads = Get<Ads>();
+            RunFrames();
+            ads.CheckBanner();
+            Assert.True(((StandInAdsService)Get<IAdsService>()).isBannerShown);
+
+            var store = (StandInStore)Get<IStore>();
+            store.paying = true;
+            Wait(store.Purchase("gold_1"));
+            ads.CheckBanner();
+            Assert.False(((StandInAdsService)Get<IAdsService>()).isBannerShown);
+
+            Start(m_dir);
+            Assert.True(Get<Ads>().isBannerVisible);
+            Get<IAccount>().DisableAds();
+            Assert.False(Get<Ads>().isBannerVisible);
+        }
+
+        [Fact]
+        public void InterstitialNeedsTwoLossesAndThenWaitsItsIntervalAcrossRestarts()
+        {
+            var ads = Get<Ads>();
+            Action lose = () =>
+            {
+                ads.OnGameDefeat();
+                ads.OnGameDefeat();
+                ads.OnGameStarted();
+                RunFrames();
+            };
+            ads.OnGameDefeat();
+            Assert.False(ads.IsGameInterstitialReady);
+            Assert.Throws<InvalidOperationException>(() => Wait(ads.ShowGameInterstitial()));
+
+            lose();
+            Assert.True(ads.IsGameInterstitialReady);
+            Wait(ads.ShowGameInterstitial());
+            lose();
+            Assert.False(ads.IsGameInterstitialReady);
+
+            Start(m_dir);
+            ads = Get<Ads>();
+            lose();
+            Assert.False(ads.IsGameInterstitialReady);
+        }
+
+        [Fact]
+        public void RouletteRewardedNeedsMostOfTheFeeAndAllowsTwoViewsPerInterval()
+        {
+            var ads = Get<Ads>();
+            var account = Get<IAccount>();
+            RunFrames();
+            Assert.False(ads.IsRouletteRewardedReady);
+
+            account.DecrementGold(account.gold.value - account.spinGoldFee.value * 7 / 10);
+            Assert.True(ads.IsRouletteRewardedReady);
+            Wait(ads.ShowRouletteRewarded());
+            RunFrames();
+            Wait(ads.ShowRouletteRewarded());
+            RunFrames();
+            Assert.False(ads.IsRouletteRewardedReady);
+        }
+
+        [Fact]
+        public void CompareRuleRestartsOnUseAndView()
+        {
+            var x = 0;
+            var engine = new AdsEngine();
+            engine.RegisterVariable("x", () => x);
+            engine.RegisterActions("k", Rule("""{"name": "r", "type": "compare", "variable": "x", "comp": "greater_or_equal", "value": 2, "after_use": "restart"}"""));
+
+            x = 2;
+            Assert.True(engine.CheckActions("k"));
+            engine.UseActions("k");
+            Assert.False(engine.CheckActions("k"));
+            x = 4;
+            Assert.True(engine.CheckActions("k"));
+            engine.ViewActions("k");
+            Assert.False(engine.CheckActions("k"));
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => engine.RegisterActions("bad", Rule("""{"name": "r", "type": "nope"}""")));
+            Assert.Throws<ArgumentOutOfRangeException>(() => engine.CheckActions("missing"));
+        }
+
+        static AdsItemDef Rule(string action)
+        {
+            return new AdsItemDef(RawNode.Parse("{\"actions\": [" + action + "]}"));
+        }
+    }
+}
