@@ -53,12 +53,4 @@ namespace UnityEngine
         {
         }
     }
-
-    /// <summary>
-    /// The editor's mark for a reference the inspector must fill.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class NotNullAttribute : Attribute
-    {
-    }
 }

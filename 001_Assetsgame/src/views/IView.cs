@@ -15,6 +15,11 @@ namespace Assets.game.views {
         Future Show();
 
         Future Hide();
+
+        /// <summary>
+        /// Hides the view, then resets its model and destroys it.
+        /// </summary>
+        Future HideAndDrop();
     }
     /// <summary>
     /// Adds a typed model on top of IView.

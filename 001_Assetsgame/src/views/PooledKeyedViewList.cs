@@ -18,7 +18,7 @@ namespace Assets.game.views
         /// <summary>
         /// Wraps the fixed parent into a selector.
         /// </summary>
-        public PooledKeyedViewList(Func<TViewModel, TView> prefabSelector, Transform parent, bool worldPositionStays)
+        public PooledKeyedViewList(Func<TViewModel, TView> prefabSelector, Transform parent, bool worldPositionStays = false)
             : this(prefabSelector, () => parent, worldPositionStays)
         {
         }

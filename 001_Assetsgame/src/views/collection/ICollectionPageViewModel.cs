@@ -10,4 +10,16 @@ namespace Assets.game.views.collection
 	{
 		IAtom<ICollectionPanelViewModel[]> panels { get; }
 	}
+
+	public interface ICollectionKnivesViewModel : ICollectionPageViewModel
+	{
+	}
+
+	public interface ICollectionLevelsViewModel : ICollectionPageViewModel
+	{
+	}
+
+	public interface ICollectionSetsViewModel : ICollectionPageViewModel
+	{
+	}
 }

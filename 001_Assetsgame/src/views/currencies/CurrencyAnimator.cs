@@ -1,5 +1,4 @@
 using DraneTro.Async;
-using UniRx;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,4 +1,3 @@
-using Assets.game.views.common.WindowAnimator;
 using DraneTro.Async;
 using TMPro;
 using UnityEngine;

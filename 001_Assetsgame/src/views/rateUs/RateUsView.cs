@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.game.common;
 
 namespace Assets.game.views.rateUs
 {

@@ -1,18 +1,12 @@
 using TMPro;
 using UnityEngine.UI;
-using Assets.game.common;
 using Assets.game.logic.itemRepo;
 using Assets.game.model.item;
-using Types;
-using Assets.game.logic.boxState;
-using Assets.game.scenes.main;
 using Assets.game.scenes.roulette;
-using Assets.game.scenes.ads;
 using UnityEngine;
 using Assets.game.model.shared.award;
 using DraneTro.Unity;
 using DraneTro.Async;
-using DraneTro.Animation;
 
 namespace Assets.game.views.roulette
 {

@@ -1,4 +1,3 @@
-using Assets.game.common;
 using UnityEngine.UI;
 using TMPro;
 

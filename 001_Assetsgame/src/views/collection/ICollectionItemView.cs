@@ -1,0 +1,4 @@
+namespace Assets.game.views.collection {
+    public interface ICollectionItemView : IView<ICollectionItemViewModel> {
+    }
+}

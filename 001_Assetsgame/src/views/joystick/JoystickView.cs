@@ -1,0 +1,27 @@
+using Assets.game.views.collection;
+using UnityEngine.UI;
+
+namespace Assets.game.views.joystick {
+    /// <summary>
+    /// The items offered and the grab button.
+    /// </summary>
+    public class JoystickView : UIAnimatedView<IJoystickModel> {
+        public Button m_grabButton;
+        public CollectionItemsView m_items;
+
+        protected override void Awake () {
+            base.Awake();
+            m_grabButton.onClick.AddListener(() => model.onGrab.TryInvoke());
+        }
+
+        protected override void Activate () {
+            base.Activate();
+            m_items.SetModel(model.items);
+        }
+
+        protected override void Deactivate () {
+            base.Deactivate();
+            m_items.ResetModel();
+        }
+    }
+}
