@@ -9,6 +9,8 @@ namespace Assets.game
         /// </summary>
         public const string LOGIN_STATE_PREFS_KEY = "login_state";
 
+        public const string LANGUAGE_PREFS_KEY = "language";
+
         public static class System
         {
             public static string App = "system/AppSettings";
@@ -50,6 +52,7 @@ namespace Assets.game
             public static string GameDoor = "prefabs/gameDoor";
             // ROULETTE
             public static string Roulette = "prefabs/roulette";
+            public static string RouletteTutorial = "prefabs/rouletteTutorial";
 
             // SETTINGS
             public static string Settings = "prefabs/settings";
@@ -224,6 +227,87 @@ namespace Assets.game
         {
             public static string MUSIC = "music";
             public static string EFFECTS = "effect";
+        }
+
+        /// <summary>
+        /// Localization keys; each value is the key in Resources/system/Localization.json.
+        /// </summary>
+        public static class LOCA
+        {
+            public const string SOCIALAUTH_TITLE = "SOCIALAUTH_TITLE";
+            public const string SOCIALAUTH_DESC = "SOCIALAUTH_DESC";
+            public const string SOCIALAUTH_OK = "SOCIALAUTH_OK";
+            public const string SOCIALAUTH_NO = "SOCIALAUTH_NO";
+            public const string GOOGLEPLAY = "GOOGLEPLAY";
+            public const string RESTOREPROGRESSDELAYED_TITLE = "RESTOREPROGRESSDELAYED_TITLE";
+            public const string RESTOREPROGRESSDELAYED_DESC = "RESTOREPROGRESSDELAYED_DESC";
+            public const string RESTOREPROGRESS_TITLE = "RESTOREPROGRESS_TITLE";
+            public const string RESTOREPROGRESS_DESC = "RESTOREPROGRESS_DESC";
+            public const string RESTOREPROGRESS_OK = "RESTOREPROGRESS_OK";
+            public const string RESTOREPROGRESS_NO = "RESTOREPROGRESS_NO";
+            public const string SETTINGS_ON = "SETTINGS_ON";
+            public const string SETTINGS_OFF = "SETTINGS_OFF";
+            public const string SETTINGS_LANGUAGE = "SETTINGS_LANGUAGE";
+            public const string SETTINGS_SIGN_IN = "SETTINGS_SIGN_IN";
+            public const string SETTINGS_SIGN_OUT = "SETTINGS_SIGN_OUT";
+            public const string SETTINGS_VK = "SETTINGS_VK";
+            public const string QUEST_TITLE = "QUEST_TITLE";
+            public const string QUEST_TEXT = "QUEST_TEXT";
+            public const string QUEST_DONE = "QUEST_DONE";
+            public const string QUEST_COMPLETED = "QUEST_COMPLETED";
+            public const string QUEST_NEXT = "QUEST_NEXT";
+            public const string QUEST_OK = "QUEST_OK";
+            public const string RESET_TITLE = "RESET_TITLE";
+            public const string RESET_DESC = "RESET_DESC";
+            public const string RESET_OK = "RESET_OK";
+            public const string RESET_NO = "RESET_NO";
+            public const string PVP_REQUIREMENT = "PVP_REQUIREMENT";
+            public const string AUTHORS_TITLE = "AUTHORS_TITLE";
+            public const string AUTHORS_TEXT = "AUTHORS_TEXT";
+            public const string VKPROMO_TITLE = "VKPROMO_TITLE";
+            public const string VKPROMO_TEXT = "VKPROMO_TEXT";
+            public const string VKPROMO_LEADERBOARD = "VKPROMO_LEADERBOARD";
+            public const string LEADERBOARD_TITLE = "LEADERBOARD_TITLE";
+            public const string LEADERBOARD_TEXT = "LEADERBOARD_TEXT";
+            public const string GOLD = "GOLD";
+            public const string TICKET = "TICKET";
+            public const string GAME_WOODEN_CHEST_TITLE = "GAME_WOODEN_CHEST_TITLE";
+            public const string GAME_GOLDEN_CHEST_TITLE = "GAME_GOLDEN_CHEST_TITLE";
+            public const string GAMERESULT_LEVEL_NUM = "GAMERESULT_LEVEL_NUM";
+            public const string NO_ADS_AVAILABLE_TITLE = "NO_ADS_AVAILABLE_TITLE";
+            public const string NO_ADS_AVAILABLE_DESC = "NO_ADS_AVAILABLE_DESC";
+            public const string NO_ADS_AVAILABLE_FAST_DESC = "NO_ADS_AVAILABLE_FAST_DESC";
+            public const string NO_ADS_AVAILABLE_OK = "NO_ADS_AVAILABLE_OK";
+            public const string GAMEBACKPACKLOSE_TITLE = "GAMEBACKPACKLOSE_TITLE";
+            public const string GAMEBACKPACKLOSE_DESC = "GAMEBACKPACKLOSE_DESC";
+            public const string GAMEBACKPACKLOSE_OK = "GAMEBACKPACKLOSE_OK";
+            public const string GAMEBACKPACKLOSE_NO = "GAMEBACKPACKLOSE_NO";
+            public const string LM_CHAPTER_PRICE = "LM_CHAPTER_PRICE";
+            public const string LM_COMPLETE_LEVELS = "LM_COMPLETE_LEVELS";
+            public const string LM_COLLECT_STARS = "LM_COLLECT_STARS";
+            public const string LEVELINFO_STAR_FINISH = "LEVELINFO_STAR_FINISH";
+            public const string LEVELINFO_STAR_TIME = "LEVELINFO_STAR_TIME";
+            public const string LEVELINFO_RECORD = "LEVELINFO_RECORD";
+            public const string LEVELINFO_NO_RECORD = "LEVELINFO_NO_RECORD";
+            public const string GAMERESULT_STARS = "GAMERESULT_STARS";
+            public const string GAMERESULT_DOUBLE_TAKE = "GAMERESULT_DOUBLE_TAKE";
+            public const string ROULETTE_AMOUNT = "ROULETTE_AMOUNT";
+            public const string ROULETTE_REWARD = "ROULETTE_REWARD";
+            public const string ROULETTE_SPIN_FAILED = "ROULETTE_SPIN_FAILED";
+            public const string NOT_ENOUGH_GOLD = "NOT_ENOUGH_GOLD";
+            public const string COLLECTION_REQUIREMENT = "COLLECTION_REQUIREMENT";
+            public const string COLLECTION_KNIVES = "COLLECTION_KNIVES";
+            public const string COLLECTION_CHARACTERS = "COLLECTION_CHARACTERS";
+            public const string COLLECTION_BOXES = "COLLECTION_BOXES";
+            public const string SET_COMPLETED = "SET_COMPLETED";
+            public const string SET_REWARD = "SET_REWARD";
+            public const string SET_REWARD_INFO = "SET_REWARD_INFO";
+            public const string STORE_PURCHASED = "STORE_PURCHASED";
+            public const string STORE_PURCHASE_FAILED = "STORE_PURCHASE_FAILED";
+            public const string STORE_BONUS = "STORE_BONUS";
+            public const string STARTERPACK_BOUGHT = "STARTERPACK_BOUGHT";
+            public const string WEEKBONUS_DAY = "WEEKBONUS_DAY";
+            public const string WEEKBONUS_REWARD = "WEEKBONUS_REWARD";
         }
     }
 }

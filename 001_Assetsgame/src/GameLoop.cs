@@ -4,6 +4,7 @@ using DraneTro.Logging;
 using DraneTro.Logging.Unity;
 using Assets.game.scenes;
 using OEPFramework;
+using Assets.game.logic.stats;
 
 namespace Assets.game
 {
@@ -59,12 +60,15 @@ namespace Assets.game
             EngineLoopManager.Execute(Loops.LATE_UPDATE);
         }
 
+        // The play time counts only while the program is in front.
         void OnApplicationPause(bool pauseStatus)
         {
+            if (pauseStatus) { Locator.Resolve<Stats>().Stop(); } else { Locator.Resolve<Stats>().Start(); }
         }
 
         void OnApplicationQuit()
         {
+            Locator.Resolve<Stats>().Stop();
         }
     }
 }

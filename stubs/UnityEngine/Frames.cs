@@ -42,6 +42,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// The program quits: every live behaviour gets OnApplicationQuit.
+        /// </summary>
+        public static void Quit()
+        {
+            Send("OnApplicationQuit");
+        }
+
+        /// <summary>
         /// Input.GetKeyUp(key) is true during the next frame only.
         /// </summary>
         public static void ReleaseKey(KeyCode key)

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: scenes. A level's scene is the data file
 // Resources/scenes/<name>.json naming the components of its root objects, e.g.
-// {"objects":[{"name":"Game","components":["Assets.game.environment.GameControl"]}]};
-// the components are blank placeholders (see Serializer).
+// {"objects":[{"name":"Game","components":["GameControl"],"fields":{"m_id":1}}]};
+// the components are blank placeholders (see Serializer) but for the optional "fields", serialized
+// field values set on each component of the object (its Transform's m_localPosition too).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,7 +110,16 @@ namespace UnityEngine.SceneManagement
                 foreach (var obj in doc.RootElement.GetProperty("objects").EnumerateArray())
                 {
                     var types = obj.GetProperty("components").EnumerateArray().Select(c => FindType(c.GetString())).Where(t => t != null);
-                    roots.Add(Serializer.Build(obj.GetProperty("name").GetString(), types, null));
+                    var root = Serializer.Build(obj.GetProperty("name").GetString(), types, null);
+                    JsonElement fields;
+                    if (obj.TryGetProperty("fields", out fields))
+                    {
+                        foreach (var component in root.m_components)
+                        {
+                            Serializer.Fill(component, fields, root);
+                        }
+                    }
+                    roots.Add(root);
                 }
             }
             foreach (var root in roots)

@@ -5,6 +5,7 @@ using Assets.game.scenes.authors;
 using Assets.game.scenes.collection;
 using Assets.game.scenes.dailyBonus;
 using Assets.game.scenes.game;
+using Assets.game.scenes.gameChooseControl;
 using Assets.game.scenes.gameResult;
 using Assets.game.scenes.levelInfo;
 using Assets.game.scenes.loader;
@@ -51,6 +52,15 @@ namespace Assets.game.scenes {
             base.OnCreated(scene);
             scene.SetApp(m_app);
             if (onSceneCreated != null) { onSceneCreated(scene); }
+        }
+
+        /// <summary>
+        /// A closing overlay does not resume the scene below it, so the header flags of the top
+        /// scene are applied again here.
+        /// </summary>
+        protected override void OnDropped(IAppScene scene) {
+            base.OnDropped(scene);
+            if (activeScene != null) { activeScene.SetApp(m_app); }
         }
 
         protected override void OnResumed(IAppScene scene) {
@@ -181,6 +191,13 @@ namespace Assets.game.scenes {
 
         public void OpenSets() {
             PushScene(() => new SetsScene(this));
+        }
+
+        public Future OpenChooseGameControl() {
+            var completer = new Completer();
+            IAppScene scene = null;
+            PushScene(() => scene = new GameChooseControlScene(this, () => RouteBack(scene)), onClose: () => completer.Complete());
+            return completer.future;
         }
 
         /// <summary>

@@ -33,5 +33,6 @@ namespace Assets.game.scenes {
         Future OpenLevelsMap(Action<float> progress);
         void OpenPvpLock();
         void OpenSets();
+        Future OpenChooseGameControl();
     }
 }

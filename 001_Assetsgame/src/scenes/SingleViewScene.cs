@@ -8,11 +8,11 @@ namespace Assets.game.scenes {
     /// Scene with exactly one view. CreateView must run once before view is read or the scene is
     /// paused, resumed or dropped.
     /// </summary>
-    abstract class SingleViewScene<TView, TViewModel> : AppSceneBase, ISceneWithView where TView : IView<TViewModel> {
+    abstract class SingleViewScene<TView, TViewModel> : AppSceneBase<IAppRouter>, ISceneWithView where TView : IView<TViewModel> {
 
         private TView m_view;
 
-        protected SingleViewScene () {}
+        protected SingleViewScene (IAppRouter router) : base(router) {}
 
         /// <summary>
         /// Throws until CreateView has run.

@@ -1,3 +1,4 @@
+using Assets.game.model.shared.award;
 using OEPFramework;
 
 namespace Assets.game.model.starterpack {
@@ -5,6 +6,8 @@ namespace Assets.game.model.starterpack {
         public bool enabled;
         public int intervalMinutes;
         public int intervalActiveMinutes;
+        public string price;
+        public AwardDef[] awards;
 
         /// <summary>
         /// The offer repeats every intervalMinutes and is on sale for the first
@@ -14,6 +17,8 @@ namespace Assets.game.model.starterpack {
             enabled = config.GetBool("enabled");
             intervalMinutes = config.GetInt("interval_minutes");
             intervalActiveMinutes = config.GetInt("interval_active_minutes");
+            price = config.GetString("price", string.Empty);
+            awards = config.GetArray("awards", c => new AwardDef(c));
         }
     }
 }

@@ -24,8 +24,8 @@ using Assets.game.logic.rateUs;
 using Assets.game.model.item;
 using Assets.game.model.levels;
 using Assets.game.model.shared.award;
-using Assets.game.scenes.helpers;
 using Assets.game.scenes.interators;
+using Assets.game.views;
 using Assets.game.views.chest;
 using Assets.game.views.collection;
 using Assets.game.views.currencies;
@@ -36,15 +36,13 @@ using Assets.game.views.joystick;
 namespace Assets.game.scenes.game
 {
 
-	using HeaderState = AppSceneBase.HeaderState;
-
 	/// <summary>
 	/// Scene controller for one level. It owns the level's UI views and reacts to GameControl
 	/// events. Each pause reason (Gameplay, Chest, Query, Death) is a separate mask bit, so
 	/// clearing one reason leaves the others in force.
 	/// </summary>
 	internal class GameScene :
-	AppSceneBase
+	AppSceneBase<IAppRouter>
 	{
 		public const string PREFS_CONTROL_MODE_KEY = "game_control_type";
 		private GameControlMode gameControlMode
@@ -73,8 +71,6 @@ namespace Assets.game.scenes.game
 		private readonly RateUs m_rateUs = Locator.Resolve<RateUs>();
 		private ChestInteractor m_woodenChestInterator = Locator.Resolve<ChestInteractor>(Defines.Interactors.Chest.Wooden);
 		private ChestInteractor m_goldenChestInterator = Locator.Resolve<ChestInteractor>(Defines.Interactors.Chest.Golden);
-
-		protected readonly QuestHelper m_questHelper = new QuestHelper();
 
 		protected GameControl m_game;
 		protected Assets.game.views.game.GameView m_gameView;
@@ -107,7 +103,7 @@ namespace Assets.game.scenes.game
 		//---------------------------------------------------------------------
 		// PUBLIC
 		//---------------------------------------------------------------------
-		public GameScene(GameBundle bundle)
+		public GameScene(IAppRouter router, GameBundle bundle) : base(router)
 		{
 			m_bundle = bundle;
 			m_totalGold = Atom.Value(0);
@@ -120,17 +116,13 @@ namespace Assets.game.scenes.game
 			m_chestTitle = Atom.Func(() => Localization.Localization.
 				Localize(m_chestType.value == Chest.CheastMode.Golden
 						? Defines.LOCA.GAME_GOLDEN_CHEST_TITLE : Defines.LOCA.GAME_WOODEN_CHEST_TITLE));
-			SetHeader(new HeaderState
-			{
-				back = false,
-				gold = false,
-				ticket = false,
-				settings = false,
-				footer = false
-			});
 		}
 
-		public Future Load(ProgressHandler progress)
+		protected override bool? backButtonVisible { get { return false; } }
+		protected override bool? goldVisible { get { return false; } }
+		protected override bool? ticketsVisible { get { return false; } }
+
+		public Future Load(Action<float> progress)
 		{
 			return Future.Run(() =>
 			{
@@ -146,7 +138,7 @@ namespace Assets.game.scenes.game
 		// PRIVATE
 		//---------------------------------------------------------------------
 
-		private IEnumerator LoadInternal(ProgressHandler progress, Completer completer)
+		private IEnumerator LoadInternal(Action<float> progress, Completer completer)
 		{
 			// create theme
 			var chapter = m_levelsRepo.GetChapter(m_bundle.levelDef);
@@ -159,11 +151,11 @@ namespace Assets.game.scenes.game
 
 			// load level scene
 			{
-				// Progress is reported as a whole percent each frame until the scene has loaded.
+				// Progress is reported each frame until the scene has loaded.
 				var op = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(m_bundle.levelDef.scene);
 				while(!op.isDone)
 				{
-					progress(op.progress, $"LOADING {Mathf.RoundToInt(op.progress*100f)}%");
+					progress(op.progress);
 					yield return null;
 				}
 			}
@@ -174,15 +166,19 @@ namespace Assets.game.scenes.game
 
 			// gameplay ui
 			var gameModel = CreateGameModel();
-			m_gameView = UIViews.Resolve(Defines.UI.Game, gameModel);
-			// The chest panel starts hidden. OnGameChestOpened shows it through ShowView.
+			m_gameView = UIViews.Resolve<GameView, IGameViewModel>(Defines.UI.Game, gameModel);
+			// The chest and tip panels start hidden. OnGameChestOpened shows the chest through
+			// ShowView, OnGameQueryOpened the tip.
 			m_gameView.chest.Hide();
+			m_gameView.query.Hide();
 
 			var gamePauseModel = CreateGamePauseModel();
-			m_gamePauseView = UIViews.Resolve(Defines.UI.GamePause, gamePauseModel);
+			m_gamePauseView = UIViews.Resolve<GamePauseView, IGamePauseViewModel>(Defines.UI.GamePause, gamePauseModel);
+			m_gamePauseView.Hide();
 
 			var loseModel = CreateGameLoseModel();
-			m_loseView = UIViews.Resolve(Defines.UI.GameLose, loseModel);
+			m_loseView = UIViews.Resolve<GameLoseView, IGameLose>(Defines.UI.GameLose, loseModel);
+			m_loseView.Hide();
 
 			// setup ui
 			m_gameView.Show();
@@ -283,6 +279,27 @@ namespace Assets.game.scenes.game
 			PauseGame();
 		}
 
+		/// <summary>
+		/// The level's views go with the scene; the level itself stays until another scene loads.
+		/// </summary>
+		protected override void OnDrop()
+		{
+			base.OnDrop();
+			UpdateTimer(ref m_chestHideTimer, null);
+			UpdateTimer(ref m_queryHideTimer, null);
+			if (m_game == null)
+			{
+				return;
+			}
+			m_gameView.HideAndDrop();
+			m_gamePauseView.HideAndDrop();
+			m_loseView.HideAndDrop();
+			if (m_chestView != null)
+			{
+				m_chestView.HideAndDrop();
+			}
+		}
+
 		private void OnUpdate()
 		{
 			// bar
@@ -379,13 +396,13 @@ namespace Assets.game.scenes.game
 				() =>
 				{
 					ShowBackpackLoseAlert(() =>
-						router.OpenPlayground(m_bundle)
+						router.OpenLoader(p => router.OpenPlayground(p, m_bundle))
 					);
 				},
 				() =>
 				{
 					ShowBackpackLoseAlert(() =>
-						router.OpenHome()
+						router.OpenLoader(p => router.OpenMainMenu(p))
 					);
 				});
 		}
@@ -476,10 +493,10 @@ namespace Assets.game.scenes.game
 				backpack = CreateBackpack(),
 				onResume = () => ResumeGame(),
 				onExit = () => ShowBackpackLoseAlert(() =>
-					router.OpenHome()
+					router.OpenLoader(p => router.OpenMainMenu(p))
 				),
 				onReplay = () => ShowBackpackLoseAlert(() =>
-					router.OpenPlayground(m_bundle)
+					router.OpenLoader(p => router.OpenPlayground(p, m_bundle))
 				),
 				onOptions = () =>
 				{
@@ -543,7 +560,7 @@ namespace Assets.game.scenes.game
 					}
 
 					var items = new CollectionItems(Atom.Func(() => new[] { CreateItem(award) }), Atom.Func(() => int.MaxValue));
-					m_chestView = UIViews.Resolve(Defines.UI.Chest, new ChestModel(items, () => m_chestView.Hide()));
+					m_chestView = UIViews.Resolve<ChestView, IChestModel>(Defines.UI.Chest, new ChestModel(items, () => m_chestView.Hide()));
 					m_chestView.Show();
 				})
 				.Catch<OperationCanceledException>(ex =>

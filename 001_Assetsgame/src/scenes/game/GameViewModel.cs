@@ -1,4 +1,5 @@
 using System;
+using Assets.game.views.currencies;
 using Assets.game.views.game;
 
 namespace Assets.game.scenes.game
@@ -11,6 +12,25 @@ namespace Assets.game.scenes.game
 		public IGameChestViewModel cleaning { get; set; }
 		public IGameChestViewModel chest { get; set; }
 		public IGameQueryViewModel query { get; set; }
+		public Action onBackpackClick { get; set; }
+		public Action onJump { get; set; }
+		public ICurrencyModel gold { get; set; }
+		public IGameJoystickViewModel joystick { get; set; }
+		#endregion
+
+		#region Constructors
+		public GameViewModel(IGameCheckpointViewModel checkpoint, IGameChestViewModel chest, IGameQueryViewModel query,
+			ICurrencyModel gold, IGameJoystickViewModel joystick, Action onJump, Action onSettingsClick, Action onBackpackClick)
+		{
+			this.checkpoint = checkpoint;
+			this.chest = chest;
+			this.query = query;
+			this.gold = gold;
+			this.joystick = joystick;
+			this.onJump = onJump;
+			this.onSettingsClick = onSettingsClick;
+			this.onBackpackClick = onBackpackClick;
+		}
 		#endregion
 	}
 
@@ -36,6 +56,12 @@ namespace Assets.game.scenes.game
 		{
 			title = m_title;
 			unlocked = m_unlocked;
+		}
+
+		public GameChestViewModel(DraneTro.Async.IAtom<string> title, Action onUnlock) : this()
+		{
+			this.title = title;
+			this.onUnlock = onUnlock;
 		}
 		#endregion
 

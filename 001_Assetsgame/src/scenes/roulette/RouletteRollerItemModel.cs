@@ -24,7 +24,7 @@ namespace Assets.game.scenes.roulette
             reward = Atom.Value<AwardDef>(null);
             // Recomputed from the current reward whenever it is read.
             type = Atom.Func(() => AwardUtils.GetAwardTypeKey(this.reward.value.type));
-            amount = Atom.Func(() => Localization.Localize("ROULETTE_AMOUNT", "num", this.reward.value.amount) );
+            amount = Atom.Func(() => Localization.Localize(Defines.LOCA.ROULETTE_AMOUNT, "num", this.reward.value.amount) );
             itemRarity = Atom.Func<string>(() =>
             {
                 var reward = this.reward.value;

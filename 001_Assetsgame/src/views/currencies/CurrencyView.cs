@@ -7,7 +7,6 @@ namespace Assets.game.views.currencies {
     /// One currency of the header: its amount, "+" and the particles that fly to its icon.
     /// </summary>
     public class CurrencyView : UIView<ICurrencyModel> {
-        public GameObject m_root;
         public ImageSet m_icon;
         public TMP_Text m_amount;
         public Button m_addButton;
@@ -21,7 +20,7 @@ namespace Assets.game.views.currencies {
         }
 
         protected override void Render () {
-            m_root.SetActive(model.visible.value);
+            gameObject.SetActive(model.visible.value);
             m_icon.SetImage(model.name.value);
             m_amount.text = model.amount.value.ToString();
         }
