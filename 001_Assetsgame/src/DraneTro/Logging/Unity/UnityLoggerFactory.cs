@@ -1,5 +1,3 @@
-using System;
-
 namespace DraneTro.Logging.Unity
 {
 	/// <summary>
@@ -9,8 +7,6 @@ namespace DraneTro.Logging.Unity
 	{
 		public enum LogType
 		{
-			// "12:00:00.000 DEBUG name: message"
-			FULL_OUTPUT,
 			// "name: message"
 			SMEAL_OUTPUT,
 		}
@@ -19,25 +15,21 @@ namespace DraneTro.Logging.Unity
 
 		public ILog GetLogger(string name)
 		{
-			return new Log(this, name);
+			return new Log(name);
 		}
 
 		private sealed class Log : ILog
 		{
-			private readonly UnityLoggerFactory m_factory;
 			private readonly string m_name;
 
-			public Log(UnityLoggerFactory factory, string name)
+			public Log(string name)
 			{
-				m_factory = factory;
 				m_name = name;
 			}
 
 			public void Debug(string message)
 			{
-				UnityEngine.Debug.Log(m_factory.logType == LogType.SMEAL_OUTPUT
-					? m_name + ": " + message
-					: string.Format("{0:HH:mm:ss.fff} DEBUG {1}: {2}", DateTime.Now, m_name, message));
+				UnityEngine.Debug.Log(m_name + ": " + message);
 			}
 
 			public void DebugFormat(string format, params object[] args)
