@@ -22,4 +22,15 @@ public class HammerController : MonoBehaviour {
             transform.localPosition = direction * m_reach;
         }
     }
+
+    /// <summary>
+    /// With the finger, the hammer goes where it touches, as far as its reach around the character.
+    /// </summary>
+    void Update() {
+        if (currentControl == MethodControl.Clicker && Input.GetMouseButton(0)) {
+            var character = FindObjectOfType<GameControl>().m_characterControl.transform.position;
+            var offset = Camera.main.ScreenToWorldPoint(Input.mousePosition) - character;
+            transform.position = character + (offset.magnitude > m_reach ? offset.normalized * m_reach : offset);
+        }
+    }
 }

@@ -3,10 +3,12 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Assets.game;
 using Assets.game.views;
+using Assets.game.views.game;
 using Assets.game.views.mainMenu;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -58,12 +60,22 @@ public static class Host
     }
 
     /// <summary>
-    /// One block per active view, oldest first (the top one last): its name, then "path: text"
-    /// for each text and "[path]" for each button; a path is relative to the view.
+    /// While a level is loaded, first its name and its objects with their parts, each at its
+    /// position (x, y); then one block per active view,
+    /// oldest first (the top one last): its name, then "path: text" for each text and "[path]" for
+    /// each button; a path is relative to the view.
     /// </summary>
     public static string Screen()
     {
         var screen = new StringBuilder();
+        if (SceneManager.GetActiveScene().buildIndex > 0)
+        {
+            screen.AppendLine(SceneManager.GetActiveScene().name);
+            foreach (var obj in LevelObjects())
+            {
+                Place(screen, obj.transform, "  ");
+            }
+        }
         foreach (var view in Views())
         {
             screen.AppendLine(Name(view.transform));
@@ -104,6 +116,83 @@ public static class Host
     {
         Frames.ReleaseKey(KeyCode.Escape);
         Frame();
+    }
+
+    /// <summary>
+    /// The character meets the level's object of that name ("#n" as in Tap): its trigger-enter
+    /// message, or with enter false its trigger-exit; then runs a frame. False if there is none.
+    /// </summary>
+    public static bool Touch(string objectName, bool enter = true)
+    {
+        var number = Regex.Match(objectName, "#([0-9]+)");
+        var name = Regex.Replace(objectName, "#[0-9]+", "");
+        var obj = LevelObjects().Where(o => o.name == name).ElementAtOrDefault(number.Success ? int.Parse(number.Groups[1].Value) - 1 : 0);
+        if (obj == null)
+        {
+            return false;
+        }
+        obj.SendMessage(enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", Character().GetComponent<Collider2D>());
+        Frame();
+        return true;
+    }
+
+    /// <summary>
+    /// The character meets the ground.
+    /// </summary>
+    public static void Land()
+    {
+        Character().gameObject.SendMessage("OnCollisionEnter2D", new Collision2D());
+        Frame();
+    }
+
+    /// <summary>
+    /// Drags the level's joystick from the middle of its background by (x, y) and lets it go.
+    /// False if no joystick is shown.
+    /// </summary>
+    public static bool Drag(float x, float y)
+    {
+        var joystick = Object.FindObjectOfType<GameJoystickView>();
+        if (joystick == null)
+        {
+            return false;
+        }
+        var background = joystick.gameObject.GetComponentsInChildren<Image>().First(i => i.name == "joystickBG");
+        var data = new PointerEventData { position = (Vector2)background.transform.position + new Vector2(x, y) };
+        ((IDragHandler)joystick).OnDrag(data);
+        ((IPointerUpHandler)joystick).OnPointerUp(data);
+        Frame();
+        return true;
+    }
+
+    /// <summary>
+    /// The finger touches the screen at (x, y) for a frame.
+    /// </summary>
+    public static void Press(float x, float y)
+    {
+        Frames.Press(new Vector2(x, y));
+        Frame();
+    }
+
+    private static void Place(StringBuilder screen, Transform transform, string indent)
+    {
+        screen.AppendLine(System.FormattableString.Invariant($"{indent}{transform.gameObject.name} ({transform.position.x:0.##}, {transform.position.y:0.##})"));
+        for (var i = 0; i < transform.childCount; i++)
+        {
+            Place(screen, transform.GetChild(i), indent + "  ");
+        }
+    }
+
+    private static CharacterControl Character()
+    {
+        return Object.FindObjectOfType<GameControl>().m_characterControl;
+    }
+
+    /// <summary>
+    /// The root objects of the loaded level, from its scene file; the views shown over it are not.
+    /// </summary>
+    private static GameObject[] LevelObjects()
+    {
+        return SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.GetComponent<IView>() == null).ToArray();
     }
 
     private static MonoBehaviour[] Views()

@@ -1,11 +1,13 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// Starts the program (progress in the folder given as the first argument) and reads commands:
-/// screen, tap BUTTON, escape, wait SECONDS, quit. The screen is shown after each command.
+/// screen, tap BUTTON, escape, wait SECONDS, quit; in a level also touch NAME, leave NAME, land,
+/// drag X Y and press X Y. The screen is shown after each command.
 /// </summary>
 public static class Program
 {
@@ -25,6 +27,19 @@ public static class Program
                     case "tap":
                         if (!Host.Tap(arg)) Console.WriteLine("no button " + arg);
                         break;
+                    case "touch":
+                    case "leave":
+                        if (!Host.Touch(arg, command[0] == "touch")) Console.WriteLine("no object " + arg);
+                        break;
+                    case "land":
+                        Host.Land();
+                        break;
+                    case "drag":
+                    case "press":
+                        var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                        if (command[0] == "press") Host.Press(xy[0], xy[1]);
+                        else if (!Host.Drag(xy[0], xy[1])) Console.WriteLine("no joystick");
+                        break;
                     case "escape":
                         Host.Escape();
                         break;
@@ -34,7 +49,7 @@ public static class Program
                     case "screen":
                         break;
                     default:
-                        Console.WriteLine("commands: screen, tap BUTTON, escape, wait SECONDS, quit");
+                        Console.WriteLine("commands: screen, tap BUTTON, escape, wait SECONDS, touch NAME, leave NAME, land, drag X Y, press X Y, quit");
                         continue;
                 }
             }

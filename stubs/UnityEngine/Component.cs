@@ -118,5 +118,14 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
+        public static Camera main { get { return FindObjectOfType<Camera>(); } }
+
+        /// <summary>
+        /// Nothing is rendered: a screen point is the world point of the same coordinates.
+        /// </summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return position;
+        }
     }
 }

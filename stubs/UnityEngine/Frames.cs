@@ -30,6 +30,8 @@ namespace UnityEngine
             Input.s_up.Clear();
             Input.s_up.UnionWith(Input.s_released);
             Input.s_released.Clear();
+            Input.s_touch = Input.s_pressed;
+            Input.s_pressed = null;
 
             Flush();
             SceneManager.Update();
@@ -58,6 +60,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// The finger touches the screen at position during the next frame only.
+        /// </summary>
+        public static void Press(Vector2 position)
+        {
+            Input.s_pressed = position;
+        }
+
+        /// <summary>
         /// Destroys every live object (with OnDisable/OnDestroy) and forgets loaded assets, scenes,
         /// time and keys, so the program can start again in this process.
         /// </summary>
@@ -81,6 +91,7 @@ namespace UnityEngine
             PlayerPrefs.s_values = null;
             Input.s_up.Clear();
             Input.s_released.Clear();
+            Input.s_touch = Input.s_pressed = null;
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0;
         }
@@ -138,11 +149,23 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> s_released = new HashSet<KeyCode>();
+        internal static Vector2? s_touch;
+        internal static Vector2? s_pressed;
 
         public static bool GetKeyUp(KeyCode key)
         {
             return s_up.Contains(key);
         }
+
+        /// <summary>
+        /// The finger stands for the mouse: button 0 is down while it touches the screen.
+        /// </summary>
+        public static bool GetMouseButton(int button)
+        {
+            return button == 0 && s_touch.HasValue;
+        }
+
+        public static Vector3 mousePosition { get { return s_touch ?? default(Vector2); } }
     }
 
     public enum KeyCode

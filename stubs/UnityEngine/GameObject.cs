@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -103,6 +104,18 @@ namespace UnityEngine
                 {
                     child.gameObject.Collect(list, includeInactive);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Calls the method of that name taking value on each behaviour of this object.
+        /// </summary>
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (var behaviour in m_components.OfType<Behaviour>().ToArray())
+            {
+                behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { value.GetType() }, null)
+                    ?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, new[] { value }, null);
             }
         }
 

@@ -19,7 +19,8 @@ namespace UnityEngine
         /// <summary>
         /// TextAsset: path.json, .txt or .bytes. ScriptableObject: its serialized fields from path.json.
         /// Sprite: path.png. Component or GameObject: a blank placeholder (an inactive template to
-        /// Instantiate). Null otherwise. The same path gives the same asset.
+        /// Instantiate), with the serialized fields path.json gives, if any. Null otherwise. The same
+        /// path gives the same asset.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
@@ -73,7 +74,19 @@ namespace UnityEngine
             {
                 return File.Exists(file + ".png") ? new Sprite { name = name } : null;
             }
-            return Serializer.Placeholder(type, name, null);
+            var placeholder = Serializer.Placeholder(type, name, null);
+            if (placeholder != null && File.Exists(file + ".json"))
+            {
+                var root = placeholder as GameObject ?? ((Component)placeholder).gameObject;
+                using (var doc = JsonDocument.Parse(File.ReadAllText(file + ".json")))
+                {
+                    foreach (var component in root.m_components)
+                    {
+                        Serializer.Fill(component, doc.RootElement, root);
+                    }
+                }
+            }
+            return placeholder;
         }
     }
 
@@ -172,21 +185,34 @@ namespace UnityEngine
             {
                 JsonElement value;
                 var read = json.HasValue && json.Value.ValueKind == JsonValueKind.Object && json.Value.TryGetProperty(field.Name, out value)
-                    ? Read(value, field.FieldType, owner) : field.GetValue(target);
+                    ? Read(value, field.FieldType, field.Name, owner) : field.GetValue(target);
                 field.SetValue(target, Blank(read, field.FieldType, field.Name, owner));
             }
         }
 
-        private static object Read(JsonElement json, Type type, GameObject owner)
+        /// <summary>
+        /// An object reference in the data is a blank placeholder named after the field, its own
+        /// serialized fields given by the data; a sprite is only its name, as the art is missing.
+        /// </summary>
+        private static object Read(JsonElement json, Type type, string name, GameObject owner)
         {
+            if (type == typeof(Sprite))
+            {
+                return new Sprite { name = json.GetString() };
+            }
             if (typeof(Object).IsAssignableFrom(type))
             {
-                return null;
+                var placeholder = owner is null ? null : Placeholder(type, name, owner);
+                if (placeholder is Component component)
+                {
+                    Fill(component, json, component.gameObject);
+                }
+                return placeholder;
             }
             if (type.IsArray || IsList(type))
             {
                 var elementType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-                var items = json.EnumerateArray().Select(e => Read(e, elementType, owner)).ToArray();
+                var items = json.EnumerateArray().Select(e => Read(e, elementType, name, owner)).ToArray();
                 var array = Array.CreateInstance(elementType, items.Length);
                 Array.Copy(items, array, items.Length);
                 return type.IsArray ? array : Activator.CreateInstance(type, array);

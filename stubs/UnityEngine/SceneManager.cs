@@ -31,6 +31,15 @@ namespace UnityEngine.SceneManagement
         /// 0 for the scene the program starts in; a scene file's place among the sorted scene files, from 1.
         /// </summary>
         public int buildIndex { get; internal set; }
+
+        /// <summary>
+        /// The objects of this scene without a parent, in the order they came.
+        /// </summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            var handle = m_handle;
+            return Frames.s_objects.Where(go => go.transform.m_parent is null && go.m_scene == handle).ToArray();
+        }
     }
 
     public static class SceneManager

@@ -281,7 +281,7 @@ namespace Assets.game.views
 
         private void ChangeModel(Item item, TViewModel model)
         {
-            item.model = model;
+            item.view.SetModel(item.model = model);
         }
 
         /// <summary>

@@ -38,8 +38,6 @@ namespace Assetsgame.Tests
 
         private static GameControl game { get { return Object.FindObjectOfType<GameControl>(); } }
 
-        private static Collider2D character { get { return game.m_characterControl.GetComponent<Collider2D>(); } }
-
         private static bool Reported(string key, string part)
         {
             return AppMetrica.Instance.events.Any(e => e.Key == key && JsonSerializer.Serialize(e.Value).Contains(part));
@@ -137,20 +135,27 @@ namespace Assetsgame.Tests
             Assert.Equal(account.activeKnife.value, game.profile.knife);
             Shows("game\n", "m_stars: 3");
 
-            // Coins, jump, joystick.
-            Object.FindObjectOfType<Coin>().OnTriggerEnter2D(character);
+            // Coins into the backpack, jump, joystick.
+            Host.Touch("Coins");
             Host.Wait(1f);
             Shows("m_checkpoint/m_goldText: 5");
+            Host.Escape();
+            Shows("gamePause\n", "m_backpack/m_itemsParent/m_currencyViewPrefab/m_amount: 5");
+            Tap("gamePause/m_resumeButton");
+            Assert.DoesNotContain("gamePause\n", Host.Screen());
+            Host.Touch("Coins");
+            Host.Escape();
+            Shows("m_backpack/m_itemsParent/m_currencyViewPrefab/m_amount: 8");
+            Tap("gamePause/m_resumeButton");
             Tap("game/m_jumpButton");
             Assert.False(hud.m_jumpButton.interactable);
-            game.m_characterControl.OnCollisionEnter2D(new Collision2D());
+            Host.Land();
             Assert.True(hud.m_jumpButton.interactable);
-            hud.m_joystick.model.onMove(new Vector2(1f, 0f));
+            Assert.True(Host.Drag(10f, 0f));
             Assert.Equal(1.5f, game.m_hammerController.transform.localPosition.x);
 
             // A golden chest stops the clock and opens through its interactor for a rewarded ad.
-            var chest = Object.FindObjectsOfType<Chest>().First(c => c.id == 2);
-            chest.OnTriggerEnter2D(character);
+            Host.Touch("GoldenChest");
             Shows("m_chest/m_titleText: Golden chest");
             var time = game.time;
             Tap("m_chest/m_unlockButton");
@@ -159,23 +164,18 @@ namespace Assetsgame.Tests
             Shows("chest\n");
             Tap("chest/m_grabButton");
             Assert.True(Reported("WatchAd", "goldenChest"));
-            chest.OnTriggerExit2D(character);
+            Host.Touch("GoldenChest", false);
             Host.Wait(1.5f);
             Assert.True(game.time > time);
 
             // A tip shows while the character stands in it.
-            var tip = Object.FindObjectOfType<Query>();
-            tip.OnTriggerEnter2D(character);
+            Host.Touch("Tip");
             Shows("m_query/m_titleText: Hammer");
-            tip.OnTriggerExit2D(character);
+            Host.Touch("Tip", false);
             Host.Wait(1.5f);
             Assert.DoesNotContain("m_query/m_titleText", Host.Screen());
 
-            // Pause: resume, and exit warns of the backpack.
-            Host.Escape();
-            Shows("gamePause\n", "m_backpack/m_itemsParent/m_currencyViewPrefab/m_amount: 5");
-            Tap("gamePause/m_resumeButton");
-            Assert.DoesNotContain("gamePause\n", Host.Screen());
+            // Exit warns of the backpack.
             Tap("game/m_settingsButton");
             Tap("gamePause/m_exitButton");
             Shows("AlertBox\n", "m_title: Leave the level?");
@@ -184,8 +184,8 @@ namespace Assetsgame.Tests
             Tap("gamePause/m_resumeButton");
 
             // Death after a checkpoint: the lose screen, relive by a rewarded ad at the checkpoint.
-            Object.FindObjectOfType<Checkpoint>().OnTriggerEnter2D(character);
-            Object.FindObjectOfType<DeathZone>().OnTriggerEnter2D(character);
+            Host.Touch("Checkpoint");
+            Host.Touch("Spikes");
             Host.Wait(2.5f);
             Shows("gameLose\n", "m_levelNum: Level 1");
             Tap("gameLose/m_reliveButton");
@@ -194,7 +194,7 @@ namespace Assetsgame.Tests
             Assert.Equal(10f, game.m_characterControl.transform.position.x);
 
             // The door: record saved, next level unlocked, result.
-            Object.FindObjectOfType<Door>().OnTriggerEnter2D(character);
+            Host.Touch("Door");
             Host.Wait(0.1f);
             Shows("gameResult\n", "m_levelNum: Level 1");
             Assert.Equal(3, account.GetDataForLevel("l1").stars);
@@ -215,8 +215,14 @@ namespace Assetsgame.Tests
             Assert.Equal(HammerController.MethodControl.Clicker, game.m_hammerController.currentControl);
             Assert.False(Object.FindObjectOfType<GameView>().m_joystick.gameObject.activeSelf);
             Assert.True(game.time > time);
+            // The finger leads the hammer as far as its reach, not in a paused level.
+            var hammer = game.m_hammerController.transform;
+            Host.Press(3f, 4f);
+            Assert.Equal((0.9f, 1.2f), (MathF.Round(hammer.position.x, 3), MathF.Round(hammer.position.y, 3)));
 
             Host.Escape();
+            Host.Press(0f, 1f);
+            Assert.Equal(0.9f, MathF.Round(hammer.position.x, 3));
             Tap("gamePause/m_optionsButton");
             Tap("m_joystickButton");
             Assert.Equal(1, PlayerPrefs.GetInt(GameScene.PREFS_CONTROL_MODE_KEY, -1));
@@ -263,14 +269,17 @@ namespace Assetsgame.Tests
                 rateUs.OnNewLevelComplete();
             }
             Play();
-            Object.FindObjectOfType<Door>().OnTriggerEnter2D(character);
+            Host.Touch("Door");
             Host.Wait(0.1f);
             Tap("gameResult/m_takeButton");
             Shows("rateUs\n");
-            Assert.False(Object.FindObjectOfType<RateUsView>().m_rateUsButton.interactable);
-            Object.FindObjectOfType<RateUsView>().model.stars.value = 5;
+            var view = Object.FindObjectOfType<RateUsView>();
+            Assert.False(view.m_rateUsButton.interactable);
+            Tap("rateUs/m_starButtons#4");
+            Assert.True(view.m_rateUsButton.interactable);
+            Assert.Equal(new[] { "off", "off", "off", "on", "off" }, view.m_starSets.Select(s => s.m_image.sprite.name));
             Tap("rateUs/m_rateUsButton");
-            Assert.True(Reported("RateUs", "\"rate\":5"));
+            Assert.True(Reported("RateUs", "\"rate\":4"));
             Assert.DoesNotContain("rateUs\n", Host.Screen());
             Shows("levelsMap\n");
         }

@@ -280,7 +280,8 @@ namespace Assets.game.scenes.game
 		}
 
 		/// <summary>
-		/// The level's views go with the scene; the level itself stays until another scene loads.
+		/// The level's views and listeners go with the scene; the level itself stays until another
+		/// scene loads.
 		/// </summary>
 		protected override void OnDrop()
 		{
@@ -291,6 +292,14 @@ namespace Assets.game.scenes.game
 			{
 				return;
 			}
+			m_game.coinsAdded -= OnGameCoinsAdded;
+			m_game.doorOpened -= OnGameDoorOpened;
+			m_game.chestOpened -= OnGameChestOpened;
+			m_game.chestClosed -= OnGameChestClosed;
+			m_game.queryOpened -= OnGameQueryOpened;
+			m_game.queryClosed -= OnGameQueryClosed;
+			m_game.characterDead -= OnCharacterDead;
+			m_game.m_characterControl.groundedChanged -= OnCharacterGroundedChanged;
 			m_gameView.HideAndDrop();
 			m_gamePauseView.HideAndDrop();
 			m_loseView.HideAndDrop();
