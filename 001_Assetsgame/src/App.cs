@@ -202,6 +202,7 @@ namespace Assets.game
             {
                 m_currenciesView.gameObject.SetActive(true);
                 m_footer.gameObject.SetActive(scene is MainMenuScene);
+                Locator.Resolve<Ads>().CheckBanner();
             }
         }
 

@@ -25,6 +25,11 @@ namespace DraneTro.Ads
         /// </summary>
         public bool isBannerShown { get; private set; }
 
+        /// <summary>
+        /// What a player would have seen: how many interstitials.
+        /// </summary>
+        public int interstitialsShown { get; private set; }
+
         public void CacheInterstitial()
         {
             if (isInterstitialAdAvailable || m_interstitialLoading)
@@ -57,6 +62,7 @@ namespace DraneTro.Ads
         public Future<InterstitialShowResult> ShowInterstitialAd()
         {
             isInterstitialAdAvailable = false;
+            interstitialsShown++;
             var completer = new Completer<InterstitialShowResult>();
             Timer.Run(() => completer.Complete(InterstitialShowResult.Closed));
             return completer.future;

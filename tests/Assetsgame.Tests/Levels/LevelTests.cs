@@ -15,7 +15,9 @@ using Assets.game.views.levelInfo;
 using Assets.game.views.levelsMap.chapters;
 using Assets.game.views.levelsMap.gridItems;
 using Assets.game.views.rateUs;
+using DraneTro.Ads;
 using DraneTro.Localization;
+using DraneTro.Storage;
 using DraneTro.Unity;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -199,6 +201,41 @@ namespace Assetsgame.Tests
             Shows("gameResult\n", "m_levelNum: Level 1");
             Assert.Equal(3, account.GetDataForLevel("l1").stars);
             Assert.Contains("l2", account.levels.value);
+        }
+
+        [Fact]
+        public void ADeathAfterTheLossesTheRulesAskForShowsTheInterstitialFirst()
+        {
+            Start();
+            var ads = (StandInAdsService)Locator.Resolve<IAdsService>();
+            Play();
+            Host.Touch("Spikes");
+            Host.Wait(2.5f);
+            Shows("gameLose\n");
+            Tap("gameLose/m_replayButton");
+            Host.Wait(0.2f);
+            Assert.Equal(0, ads.interstitialsShown);
+
+            // The second loss: the interstitial the level's start cached, then the lose screen.
+            Host.Touch("Spikes");
+            for (var i = 0; i < 200 && ads.interstitialsShown == 0; i++)
+            {
+                Host.Frame();
+            }
+            Assert.Equal(1, ads.interstitialsShown);
+            Assert.DoesNotContain("gameLose\n", Host.Screen());
+            Host.Wait(0.1f);
+            Shows("gameLose\n");
+            Assert.True(Reported("WatchAd", "interstitial"));
+            Assert.True(Locator.Resolve<IStorage>().HasKey("ads_gi"));
+
+            // Its interval holds the next one back.
+            Tap("gameLose/m_replayButton");
+            Host.Wait(0.2f);
+            Host.Touch("Spikes");
+            Host.Wait(2.5f);
+            Assert.Equal(1, ads.interstitialsShown);
+            Shows("gameLose\n");
         }
 
         [Fact]

@@ -16,56 +16,6 @@ namespace Assetsgame.Tests
         private readonly string m_dir = Start();
 
         [Fact]
-        public void BannerShowsFromTheSecondSessionUntilAPurchaseOrNoAds()
-        {
-            Assert.False(Get<Ads>().isBannerVisible);
-
-            Start(m_dir);
-            var ads = Get<Ads>();
-            RunFrames();
-            ads.CheckBanner();
-            Assert.True(((StandInAdsService)Get<IAdsService>()).isBannerShown);
-
-            var store = (StandInStore)Get<IStore>();
-            store.paying = true;
-            Wait(store.Purchase("gold_1"));
-            ads.CheckBanner();
-            Assert.False(((StandInAdsService)Get<IAdsService>()).isBannerShown);
-
-            Start(m_dir);
-            Assert.True(Get<Ads>().isBannerVisible);
-            Get<IAccount>().DisableAds();
-            Assert.False(Get<Ads>().isBannerVisible);
-        }
-
-        [Fact]
-        public void InterstitialNeedsTwoLossesAndThenWaitsItsIntervalAcrossRestarts()
-        {
-            var ads = Get<Ads>();
-            Action lose = () =>
-            {
-                ads.OnGameDefeat();
-                ads.OnGameDefeat();
-                ads.OnGameStarted();
-                RunFrames();
-            };
-            ads.OnGameDefeat();
-            Assert.False(ads.IsGameInterstitialReady);
-            Assert.Throws<InvalidOperationException>(() => Wait(ads.ShowGameInterstitial()));
-
-            lose();
-            Assert.True(ads.IsGameInterstitialReady);
-            Wait(ads.ShowGameInterstitial());
-            lose();
-            Assert.False(ads.IsGameInterstitialReady);
-
-            Start(m_dir);
-            ads = Get<Ads>();
-            lose();
-            Assert.False(ads.IsGameInterstitialReady);
-        }
-
-        [Fact]
         public void RouletteRewardedNeedsMostOfTheFeeAndAllowsTwoViewsPerInterval()
         {
             var ads = Get<Ads>();

@@ -6,6 +6,7 @@ using Assets.game.logic.quests;
 using Assets.game.model.shared.award;
 using Assets.game.scenes;
 using Assets.game.views.preloader;
+using DraneTro.Ads;
 using DraneTro.Async;
 using DraneTro.Audio;
 using DraneTro.Localization;
@@ -25,6 +26,8 @@ namespace Assetsgame.Tests
         private readonly string m_dir = Screens.NewFolder();
 
         private static IStorage local { get { return Locator.Resolve<IStorage>(Defines.ServiceNames.LocalStorage); } }
+
+        private static bool bannerShown { get { return ((StandInAdsService)Locator.Resolve<IAdsService>()).isBannerShown; } }
 
         [Fact]
         public void StartShowsThePreloaderThenSignsInAndOpensTheMainMenu()
@@ -234,6 +237,18 @@ namespace Assetsgame.Tests
             Shows("vkleaderboard\n", "m_message: " + Localization.Localize(Defines.LOCA.LEADERBOARD_TEXT, "score", 0));
             Tap("vkleaderboard/m_closeButton");
             Assert.DoesNotContain("vkleaderboard", Host.Screen());
+        }
+
+        [Fact]
+        public void TheBannerShowsFromTheSecondSessionWhileAdsAreOn()
+        {
+            Start(m_dir);
+            Assert.False(bannerShown);
+            Start(m_dir);
+            Assert.True(bannerShown);
+            Locator.Resolve<IAccount>().DisableAds();
+            Tap("mainmenu/m_playButton");
+            Assert.False(bannerShown);
         }
 
         [Fact]

@@ -198,6 +198,7 @@ namespace Assets.game.scenes.game
 
 			// update
 			m_quests.OnGameStart();
+			m_ads.OnGameStarted();
 			LoopOn(OEPFramework.Loops.UPDATE, OnUpdate);
 
 			// setup controls
@@ -793,10 +794,14 @@ namespace Assets.game.scenes.game
 		private void OnCharacterDead()
 		{
 			m_game.SetPaused(GameControl.PauseMask.Death, true);
-			// The lose view appears 2 seconds after death. The Death pause stays set until a
-			// successful revive clears it.
+			m_ads.OnGameDefeat();
+			// The lose view appears 2 seconds after death, after the game interstitial when one is
+			// due. The Death pause stays set until a successful revive clears it.
 			Timer.Delayed(2.0f, () => {
-				m_loseView.Show();
+				(m_ads.IsGameInterstitialReady
+					? m_ads.ShowGameInterstitial().Then(() => m_analytics.WatchInterstitialAd())
+					: Future.Value())
+					.WhenComplete(() => m_loseView.Show());
 			});
 		}
 	}
