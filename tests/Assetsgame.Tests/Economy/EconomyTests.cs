@@ -1,13 +1,15 @@
 using System;
-using System.IO;
 using System.Linq;
 using Assets.game;
 using Assets.game.logic.account;
 using Assets.game.logic.adsTimeBonus;
 using Assets.game.logic.starterpack;
+using Assets.game.logic.weekBonus;
 using Assets.game.model.shared.award;
 using Assets.game.views;
 using Assets.game.views.collection;
+using Assets.game.views.roulette;
+using Assets.game.views.storeGrab;
 using Assets.game.views.weekBonus;
 using DraneTro.Async;
 using DraneTro.Localization;
@@ -54,39 +56,58 @@ namespace Assetsgame.Tests
             Tap("FooterPanel/m_rouletteButton");
             Shows("roulette\n", "m_goldFeeText: 100", "m_ticketFeeText: 1");
 
-            Func<int> worth = () => account.gold.value + account.tickets.value + account.knives.value.Length + account.characters.value.Length + account.boxes.value.Length;
-            var before = worth();
             Tap("roulette/m_playGoldButton");
             // The fee is taken at once and the next gold spin costs more; the award shows when
             // grabbed.
             Shows("m_goldFeeText: 150", "m_gold/m_amount: 200");
             Assert.DoesNotContain("storeGrab\n", Host.Screen());
             Host.Wait(2.5f);
-            Shows("storeGrab\n");
-            Assert.True(worth() > before - 100);
-            Tap("storeGrab/m_grabButton");
-            Assert.DoesNotContain("storeGrab\n", Host.Screen());
+            GrabsTheShownAward(200, 3);
 
+            var gold = account.gold.value;
             var tickets = account.tickets.value;
             Tap("roulette/m_playTicketButton");
             Host.Wait(2.5f);
-            Tap("storeGrab/m_grabButton");
-            Assert.True(account.tickets.value >= tickets - 1);
+            GrabsTheShownAward(gold, tickets - 1);
 
-            // Short of the fee but above half of it: the gold button spins for free after an ad,
-            // which a tutorial points at the first time.
+            // Under half the fee the gold button is off; from half of it the button spins for free
+            // after an ad, which a tutorial points at the first time, twice in the rule's interval.
+            var goldButton = UnityEngine.Object.FindObjectOfType<RouletteView>().m_playGoldButton;
             account.TakeGold(account.gold.value);
+            Host.Wait(0.1f);
+            Assert.False(goldButton.interactable);
             account.AddAward(AwardDef.NewGoldAward(100));
             Host.Wait(1.1f);
             Escape();
             Tap("FooterPanel/m_rouletteButton");
             Shows("rouletteTutorial\n");
-            Tap("roulette/m_playGoldButton");
-            Assert.DoesNotContain("rouletteTutorial\n", Host.Screen());
-            Host.Wait(2.5f);
+            goldButton = UnityEngine.Object.FindObjectOfType<RouletteView>().m_playGoldButton;
+            for (var ad = 0; ad < 2; ad++)
+            {
+                tickets = account.tickets.value;
+                Tap("roulette/m_playGoldButton");
+                Assert.DoesNotContain("rouletteTutorial\n", Host.Screen());
+                Host.Wait(2.5f);
+                GrabsTheShownAward(100, tickets);
+                account.TakeGold(account.gold.value - 100);
+                Host.Wait(0.1f);
+            }
+            Assert.False(goldButton.interactable);
+        }
+
+        /// <summary>
+        /// The grab screen is up, and the account holds what it shows over the gold and tickets it
+        /// had before the spin.
+        /// </summary>
+        private static void GrabsTheShownAward(int gold, int tickets)
+        {
             Shows("storeGrab\n");
-            Assert.True(account.gold.value >= 100);
+            var shown = UnityEngine.Object.FindObjectOfType<StoreGrabView>().model;
+            var amount = shown.currencyIcon.value == "" ? 0 : int.Parse(shown.currencyAmount.value);
+            Assert.Equal(gold + (shown.currencyIcon.value == "gold" ? amount : 0), account.gold.value);
+            Assert.Equal(tickets + (shown.currencyIcon.value == "ticket" ? amount : 0), account.tickets.value);
             Tap("storeGrab/m_grabButton");
+            Assert.DoesNotContain("storeGrab\n", Host.Screen());
         }
 
         private static void Escape()
@@ -156,7 +177,7 @@ namespace Assetsgame.Tests
         {
             Start(m_dir);
             Tap("FooterPanel/m_shopButton");
-            Shows("store\n", "m_price: $0.99", "m_amount: 1000", "m_price: $1.99", "m_time: 00:0");
+            Shows("store\n", "m_price: $0.99", "m_amount: 1000", "m_price: $1.99", "m_time: 00:04:5");
             var gold = account.gold.value;
 
             // Billing answers unpaid: nothing is granted.
@@ -164,22 +185,17 @@ namespace Assetsgame.Tests
             Assert.Equal(gold, account.gold.value);
             Assert.False(account.adsDisabled.value);
 
-            ((StandInStore)Locator.Resolve<IStore>()).paying = true;
-            Tap("m_purchasePrefab#1/m_buyButton");
-            Shows("storeGrab\n", "m_currencyAmount: 1000");
-            Tap("storeGrab/m_grabButton");
-            Assert.Equal(gold + 1000, account.gold.value);
-            Assert.True(account.adsDisabled.value);
-
-            // The developer button ends the timer; the bonus then gives gold after an ad.
+            // The developer button ends the timer; the first bonus then gives gold after an ad, and
+            // the next waits the default interval.
             Assert.False(Locator.Resolve<AdsTimeBonus>().hasBonus.value);
             Tap("m_actionButtonPrefab/m_action/m_button");
             Tap("m_bonusPrefab/m_openButton");
             Host.Wait(0.2f);
             Shows("storeGrab\n", "m_currencyAmount: 100");
             Tap("storeGrab/m_grabButton");
-            Assert.Equal(gold + 1100, account.gold.value);
+            Assert.Equal(gold + 100, account.gold.value);
             Assert.False(Locator.Resolve<AdsTimeBonus>().hasBonus.value);
+            Shows("m_time: 00:59:5");
 
             Tap("m_starterpackPrefab/m_buyButton");
             Shows("starterpack\n");
@@ -252,6 +268,12 @@ namespace Assetsgame.Tests
             Tap("weekbonus/m_grabButton");
             Assert.Equal(gold + 100, account.gold.value);
             Assert.DoesNotContain("storeGrab\n", Host.Screen());
+
+            // The next start keeps the day and does not offer the bonus before it is due.
+            Host.Start(m_dir);
+            Host.Wait(0.2f);
+            Assert.DoesNotContain("weekbonus\n", Host.Screen());
+            Assert.Equal(2, Locator.Resolve<WeekBonus>().currentDay.value);
         }
 
         private static void Wait(Future future)

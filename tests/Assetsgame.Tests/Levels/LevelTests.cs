@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.Json;
 using Assets.game;
@@ -204,7 +203,7 @@ namespace Assetsgame.Tests
         }
 
         [Fact]
-        public void ADeathAfterTheLossesTheRulesAskForShowsTheInterstitialFirst()
+        public void LossesBringTheInterstitialBeforeTheLoseScreenAndHoldBackTheChestAd()
         {
             Start();
             var ads = (StandInAdsService)Locator.Resolve<IAdsService>();
@@ -235,7 +234,12 @@ namespace Assetsgame.Tests
             Host.Touch("Spikes");
             Host.Wait(2.5f);
             Assert.Equal(1, ads.interstitialsShown);
-            Shows("gameLose\n");
+
+            // Past two losses the game's rewarded ad, and with it a chest, is held back.
+            Tap("gameLose/m_reliveButton");
+            Host.Touch("WoodenChest");
+            Tap("m_chest/m_unlockButton");
+            Shows("AlertBox\n", "m_title: " + Localization.Localize(Defines.LOCA.NO_ADS_AVAILABLE_TITLE));
         }
 
         [Fact]
@@ -319,6 +323,15 @@ namespace Assetsgame.Tests
             Assert.True(Reported("RateUs", "\"rate\":4"));
             Assert.DoesNotContain("rateUs\n", Host.Screen());
             Shows("levelsMap\n");
+
+            // It asks once.
+            Tap("m_levelPrefab#2/m_button");
+            Tap("levelInfo/m_playButton");
+            Host.Wait(0.2f);
+            Host.Touch("Door");
+            Host.Wait(0.1f);
+            Tap("gameResult/m_takeButton");
+            Assert.DoesNotContain("rateUs\n", Host.Screen());
         }
     }
 }

@@ -1,9 +1,6 @@
 using System;
-using Assets.game.logic.account;
 using Assets.game.logic.ads;
 using Assets.game.model.ads;
-using DraneTro.Ads;
-using DraneTro.Purchasing;
 using OEPFramework;
 using Xunit;
 using static Assetsgame.Tests.Services;
@@ -14,23 +11,6 @@ namespace Assetsgame.Tests
     public class AdsTests
     {
         private readonly string m_dir = Start();
-
-        [Fact]
-        public void RouletteRewardedNeedsMostOfTheFeeAndAllowsTwoViewsPerInterval()
-        {
-            var ads = Get<Ads>();
-            var account = Get<IAccount>();
-            RunFrames();
-            Assert.False(ads.IsRouletteRewardedReady);
-
-            account.DecrementGold(account.gold.value - account.spinGoldFee.value * 7 / 10);
-            Assert.True(ads.IsRouletteRewardedReady);
-            Wait(ads.ShowRouletteRewarded());
-            RunFrames();
-            Wait(ads.ShowRouletteRewarded());
-            RunFrames();
-            Assert.False(ads.IsRouletteRewardedReady);
-        }
 
         [Fact]
         public void CompareRuleRestartsOnUseAndView()

@@ -1,17 +1,11 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Assets.game;
 using Assets.game.logic.account;
-using Assets.game.logic.ads;
 using Assets.game.logic.analytics;
 using Assets.game.logic.levelsRepo;
-using Assets.game.logic.rateUs;
 using Assets.game.logic.stats;
-using Assets.game.model.ads;
 using Assets.game.model.shared.award;
-using Assets.game.scenes.interators;
-using DraneTro.Unity;
 using OEPFramework;
 using Xunit;
 using static Assetsgame.Tests.Services;
@@ -87,43 +81,6 @@ namespace Assetsgame.Tests
             Assert.Same(repo.chapters[0], repo.GetChapter(last));
             Assert.Same(repo.chapters[0].levels[1], repo.GetNextLevelInChapter(first));
             Assert.Null(repo.GetNextLevelInChapter(last));
-        }
-
-        [Fact]
-        public void RateUsAsksOnceAfterEnoughNewCompletions()
-        {
-            var rateUs = Get<RateUs>();
-            for (var i = 1; i < RateUs.LEVELS_TO_ASK; i++) rateUs.OnNewLevelComplete();
-            Assert.False(rateUs.TryAsk());
-
-            rateUs.OnNewLevelComplete();
-            Start(m_dir);
-            Assert.True(Get<RateUs>().TryAsk());
-            Assert.False(Get<RateUs>().TryAsk());
-        }
-
-        [Fact]
-        public void ChestOpensForAWatchedAdAndGivesAnAwardOfItsConfig()
-        {
-            var chest = Get<ChestInteractor>(Defines.Interactors.Chest.Wooden);
-            var gold = Get<IAccount>().gold.value;
-            // The config keeps the game's rewarded ad for later in a session.
-            Assert.False(chest.canUnlock);
-            Assert.Throws<InvalidOperationException>(() => Wait(chest.Unlock("l1")));
-
-            var def = new AdsDef(Config(Defines.Config.Ads));
-            def.gameRewarded = new AdsItemDef(RawNode.Parse("{}"));
-            Locator.Register(new Ads(def));
-            chest = new ChestInteractor(Config(Defines.Config.Chest), false);
-            RunFrames();
-            Assert.True(chest.canUnlock);
-            DevToDev.Analytics.events.Clear();
-
-            var award = Wait(chest.Unlock("l1"));
-
-            Assert.Contains(award, Config(Defines.Config.Chest).GetArray("awards", c => new AwardDef(c)));
-            Assert.Equal("WatchAd", DevToDev.Analytics.events.Single().Key);
-            Assert.Equal(gold, Get<IAccount>().gold.value);
         }
     }
 }

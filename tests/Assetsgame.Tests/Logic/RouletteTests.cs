@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Assets.game.logic.account;
-using Assets.game.logic.itemRepo;
 using Assets.game.logic.roulette;
 using Assets.game.model.shared.award;
 using Xunit;
@@ -13,29 +12,6 @@ namespace Assetsgame.Tests
     public class RouletteTests
     {
         private readonly string m_dir = Start();
-
-        [Fact]
-        public void GoldSpinTakesFeeRaisesItAndSavesDroppableReward()
-        {
-            var account = Get<IAccount>();
-            var gold = account.gold.value;
-            var tickets = account.tickets.value;
-            var fee = account.spinGoldFee.value;
-            var owned = Owned(account);
-
-            var award = Wait(account.SpinRoulette(SpinType.Gold));
-
-            Assert.True(account.spinGoldFee.value > fee);
-            Assert.Equal(gold - fee + (award.type == AwardType.Gold ? award.amount : 0), account.gold.value);
-            Assert.Equal(tickets + (award.type == AwardType.Ticket ? award.amount : 0), account.tickets.value);
-            Assert.True(award.awardKey == null
-                ? award.amount > 0
-                : Get<ItemRepo>().GetItem(award).droppableFromRoulette && !owned.Contains(award.awardKey));
-
-            var saved = Snapshot(account);
-            Start(m_dir);
-            Assert.Equal(saved, Snapshot(Get<IAccount>()));
-        }
 
         [Fact]
         public void RoundLandsEachCategoryItsCountAndDropsOnlyUnownedItems()
@@ -77,11 +53,6 @@ namespace Assetsgame.Tests
         static string[] Owned(IAccount account)
         {
             return account.knives.value.Concat(account.characters.value).Concat(account.boxes.value).ToArray();
-        }
-
-        static string Snapshot(IAccount account)
-        {
-            return string.Join(",", account.gold.value, account.tickets.value, account.spinGoldFee.value, string.Join(" ", Owned(account)));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Assets.game;
 using Assets.game.logic.account;
 using Assets.game.logic.quests;
@@ -83,8 +82,9 @@ namespace Assetsgame.Tests
         public void FooterShowsBadgesAndOpensItsScreens()
         {
             Start(m_dir);
-            // The starter set is owned from the start; 300 gold and 3 tickets pay for spins.
-            Shows("m_newSetsText: 1", "m_canSpinText: ");
+            // The starter set is owned from the start; 300 gold pays for two spins (100, 150), 3
+            // tickets for three.
+            Shows("m_newSetsText: 1", "m_canSpinText: 5\n");
             Tap("FooterPanel/m_rouletteButton");
             Shows("roulette\n");
             Host.Escape();
