@@ -19,26 +19,17 @@ namespace DevToDev {
         /// </summary>
         public static readonly List<KeyValuePair<string, CustomEventParams>> events = new List<KeyValuePair<string, CustomEventParams>>();
 
-        /// <summary>
-        /// Currency accruals in order.
-        /// </summary>
-        public static readonly List<(int amount, string currency, AccrualType type)> accruals = new List<(int amount, string currency, AccrualType type)>();
-
         public static string ApplicationVersion { get; set; }
 
         /// <summary>
-        /// The last level given to CurrentLevel.
+        /// Levels and currency accruals are not kept: nothing reads them.
         /// </summary>
-        public static int level { get; private set; }
-
-        public static void CurrentLevel(int level) { Analytics.level = level; }
+        public static void CurrentLevel(int level) { }
 
         public static void CustomEvent(string eventName, CustomEventParams eventParams = null) {
             events.Add(new KeyValuePair<string, CustomEventParams>(eventName, eventParams));
         }
 
-        public static void CurrencyAccrual(int amount, string currencyName, AccrualType accrualType) {
-            accruals.Add((amount, currencyName, accrualType));
-        }
+        public static void CurrencyAccrual(int amount, string currencyName, AccrualType accrualType) { }
     }
 }

@@ -57,22 +57,6 @@ namespace UnityEngine
             set { m_localPosition = m_parent is null ? value : value - m_parent.position; }
         }
 
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
-        {
-            var world = position;
-            Link(parent);
-            if (worldPositionStays)
-            {
-                position = world;
-            }
-            gameObject.Refresh();
-        }
-
         internal void Link(Transform parent)
         {
             m_parent?.m_children.Remove(this);

@@ -26,7 +26,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = step;
             Time.unscaledDeltaTime = step;
-            Time.time += step;
             Input.s_up.Clear();
             Input.s_up.UnionWith(Input.s_released);
             Input.s_released.Clear();
@@ -92,7 +91,7 @@ namespace UnityEngine
             Input.s_up.Clear();
             Input.s_released.Clear();
             Input.s_touch = Input.s_pressed = null;
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0;
         }
 
@@ -139,7 +138,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }

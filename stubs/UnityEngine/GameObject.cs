@@ -80,11 +80,6 @@ namespace UnityEngine
             return m_components.OfType<T>().FirstOrDefault();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
         /// <summary>
         /// This object and its children, depth first; inactive ones only with includeInactive.
         /// </summary>

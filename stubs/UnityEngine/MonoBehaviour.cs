@@ -124,11 +124,6 @@ namespace UnityEngine
             coroutine.Step();
             return coroutine;
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Frames.s_routines.Remove(routine);
-        }
     }
 
     public sealed class Coroutine

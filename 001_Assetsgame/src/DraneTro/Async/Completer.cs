@@ -32,10 +32,5 @@ namespace DraneTro.Async
 		{
 			m_future.Finish(value, null);
 		}
-
-		public void CompleteException(Exception ex)
-		{
-			m_future.Finish(default(T), ex);
-		}
 	}
 }

@@ -234,13 +234,8 @@ namespace DraneTro.Async
 			});
 		}
 
-		// Redeclared so they stay candidates beside the forms above.
+		// Redeclared so it stays a candidate beside the forms above.
 		public new Future Then(Func<Future> next)
-		{
-			return base.Then(next);
-		}
-
-		public new Future<TNext> Then<TNext>(Func<Future<TNext>> next)
 		{
 			return base.Then(next);
 		}

@@ -58,11 +58,8 @@ namespace DraneTro.Audio
 		{
 		}
 
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 		}
 	}
 }

@@ -16,11 +16,6 @@ namespace DraneTro.Social
 
     public class SocialException : Exception
     {
-        public SocialException(SocialErrorCode errorCode) : base("Social error: " + errorCode)
-        {
-            ErrorCode = errorCode;
-        }
-
         public SocialErrorCode ErrorCode { get; private set; }
     }
 }

@@ -77,10 +77,6 @@ namespace DraneTro.Unity
 		{
 		}
 
-		protected virtual void OnPaused(TScene scene)
-		{
-		}
-
 		protected virtual void OnResumed(TScene scene)
 		{
 		}
@@ -128,11 +124,7 @@ namespace DraneTro.Unity
 			}
 			entry.paused = paused;
 			entry.scene.SetPaused(paused);
-			if (paused)
-			{
-				OnPaused(entry.scene);
-			}
-			else
+			if (!paused)
 			{
 				OnResumed(entry.scene);
 			}
