@@ -146,10 +146,10 @@ public static class Host
     }
 
     /// <summary>
-    /// Drags the level's joystick from the middle of its background by (x, y) and lets it go.
-    /// False if no joystick is shown.
+    /// Drags the level's joystick from the middle of its background by (x, y) and holds it there;
+    /// with no point it lets it go. False if no joystick is shown.
     /// </summary>
-    public static bool Drag(float x, float y)
+    public static bool Drag(Vector2? by)
     {
         var joystick = Object.FindObjectOfType<GameJoystickView>();
         if (joystick == null)
@@ -157,9 +157,9 @@ public static class Host
             return false;
         }
         var background = joystick.gameObject.GetComponentsInChildren<Image>().First(i => i.name == "joystickBG");
-        var data = new PointerEventData { position = (Vector2)background.transform.position + new Vector2(x, y) };
-        ((IDragHandler)joystick).OnDrag(data);
-        ((IPointerUpHandler)joystick).OnPointerUp(data);
+        var data = new PointerEventData { position = (Vector2)background.transform.position + by.GetValueOrDefault() };
+        if (by.HasValue) ((IDragHandler)joystick).OnDrag(data);
+        else ((IPointerUpHandler)joystick).OnPointerUp(data);
         Frame();
         return true;
     }

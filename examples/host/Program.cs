@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// Starts the program (progress in the folder given as the first argument) and reads commands:
 /// screen, tap BUTTON, escape, wait SECONDS, quit; in a level also touch NAME, leave NAME, land,
-/// drag X Y and press X Y. The screen is shown after each command.
+/// drag X Y (drag alone lets go) and press X Y. The screen is shown after each command.
 /// </summary>
 public static class Program
 {
@@ -38,7 +38,7 @@ public static class Program
                     case "press":
                         var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
                         if (command[0] == "press") Host.Press(xy[0], xy[1]);
-                        else if (!Host.Drag(xy[0], xy[1])) Console.WriteLine("no joystick");
+                        else if (!Host.Drag(xy.Length > 0 ? new Vector2(xy[0], xy[1]) : null)) Console.WriteLine("no joystick");
                         break;
                     case "escape":
                         Host.Escape();
@@ -49,7 +49,7 @@ public static class Program
                     case "screen":
                         break;
                     default:
-                        Console.WriteLine("commands: screen, tap BUTTON, escape, wait SECONDS, touch NAME, leave NAME, land, drag X Y, press X Y, quit");
+                        Console.WriteLine("commands: screen, tap BUTTON, escape, wait SECONDS, touch NAME, leave NAME, land, drag X Y, drag, press X Y, quit");
                         continue;
                 }
             }

@@ -189,6 +189,11 @@ namespace Assetsgame.Tests
             // the next waits the default interval.
             Assert.False(Locator.Resolve<AdsTimeBonus>().hasBonus.value);
             Tap("m_actionButtonPrefab/m_action/m_button");
+            // The ended timer holds across a restart.
+            Host.Start(m_dir);
+            Assert.True(Locator.Resolve<AdsTimeBonus>().hasBonus.value);
+            Host.Wait(0.2f);
+            Tap("FooterPanel/m_shopButton");
             Tap("m_bonusPrefab/m_openButton");
             Host.Wait(0.2f);
             Shows("storeGrab\n", "m_currencyAmount: 100");

@@ -20,6 +20,7 @@ using DraneTro.Storage;
 using DraneTro.Unity;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 using static Assetsgame.Tests.Screens;
 using Object = UnityEngine.Object;
@@ -152,8 +153,12 @@ namespace Assetsgame.Tests
             Assert.False(hud.m_jumpButton.interactable);
             Host.Land();
             Assert.True(hud.m_jumpButton.interactable);
-            Assert.True(Host.Drag(10f, 0f));
+            Assert.True(Host.Drag(new Vector2(10f, 0f)));
             Assert.Equal(1.5f, game.m_hammerController.transform.localPosition.x);
+            // Letting go centers the knob and the hammer.
+            Assert.True(Host.Drag(null));
+            Assert.Equal(Vector2.zero, Object.FindObjectOfType<GameJoystickView>().gameObject.GetComponentsInChildren<Image>().Single(i => i.name == "joystick").rectTransform.anchoredPosition);
+            Assert.Equal(0f, game.m_hammerController.transform.localPosition.x);
 
             // A golden chest stops the clock and opens through its interactor for a rewarded ad.
             Host.Touch("GoldenChest");

@@ -111,6 +111,15 @@ namespace Assetsgame.Tests
             // The kept item view still renders on its own after the grid rendered again.
             items[0].text.value = "x";
             Assert.Equal("x", views[0].m_text.text);
+
+            // With a right offset too, rows start at the left offset and fill the inner width.
+            grid.m_offset.right = 10;
+            grid.m_space = new Vector2(5f, 5f);
+            grid.rectTransform.sizeDelta = new Vector2(330f, 0f);
+            model.list.value = Items("f", "g", "h", "i");
+            Assert.Equal(new[] { new Vector2(60f, -45f), new Vector2(165f, -45f), new Vector2(270f, -45f), new Vector2(60f, -100f) },
+                grid.gameObject.GetComponentsInChildren<TestItemView>().Where(v => v.model != null).OrderBy(v => v.model.key).Select(v => v.rectTransform.anchoredPosition));
+            Assert.Equal(grid.rectTransform.sizeDelta.y, grid.CalcSize(model).y);
         }
 
         [Fact]

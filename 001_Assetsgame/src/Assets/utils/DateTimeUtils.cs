@@ -16,7 +16,7 @@ namespace Assets.utils {
 
         public static DateTime Parse(string str) {
             // Invariant culture. Text not in this format throws FormatException.
-            return DateTime.ParseExact(str, FMT, CultureInfo.InvariantCulture);
+            return DateTime.ParseExact(str, FMT, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
     }
 }

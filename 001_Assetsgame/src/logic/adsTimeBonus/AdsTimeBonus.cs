@@ -27,7 +27,7 @@ namespace Assets.game.logic.adsTimeBonus
             m_isFirst = AtomStorage.BoolValue(m_storage, "dbf", true);
             m_lastTime = AtomStorage.DateTimeValue(m_storage, "dbl", default(DateTime));
             // A missing save starts the countdown now rather than granting immediately.
-            if (m_lastTime.value == default(DateTime)) m_lastTime.value = DateTime.Now;
+            if (!m_storage.HasKey("dbl")) m_lastTime.value = DateTime.Now;
 
             hasBonus = Atom.Func(
                 () =>

@@ -8,7 +8,7 @@ namespace Assets.game.logic.server {
         /// zeros, so byte 0x0A becomes "0a".
         /// </summary>
         public static string Calculate (string input) {
-            var md5 = System.Security.Cryptography.MD5.Create();
+            using var md5 = System.Security.Cryptography.MD5.Create();
             byte[] inputBytes = Encoding.UTF8.GetBytes(input);
             byte[] hash = md5.ComputeHash(inputBytes);
             var sb = new StringBuilder();

@@ -110,6 +110,8 @@ namespace Assets.game.views.game
             }
 
             this.m_joystickRect.anchoredPosition = this.m_joystickInitialPoint;
+            m_stickRect.anchoredPosition = Vector2.zero;
+            model.onMove.TryInvoke(Vector2.zero);
         }
 
         void IDragHandler.OnDrag(PointerEventData eventData)

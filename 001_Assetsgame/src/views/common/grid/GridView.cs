@@ -50,6 +50,7 @@ namespace Assets.game.views.common.grid
             var maxWidth = (int)rectTransform.rect.size.x - m_offset.horizontal;
             var startIndex = 0;
             var x = 0f;
+            var rowX = 0f;
             float y = m_offset.top;
             float? height = null;
 
@@ -60,7 +61,7 @@ namespace Assets.game.views.common.grid
                 // A row starts at the first item or when this item would overflow. The lookahead
                 // below measures the following items first, so the row width and tallest height
                 // are known before anything is placed.
-                if (!height.HasValue || x + itemSize.x > maxWidth)
+                if (!height.HasValue || x - rowX + itemSize.x > maxWidth)
                 {
                     var maxItemHight = itemSize.y;
                     var w = itemSize.x;
@@ -92,10 +93,10 @@ namespace Assets.game.views.common.grid
                     height = maxItemHight;
 
                     // Left maps to 0, Right to 1, anything else centers. For example, with
-                    // maxWidth 460, a row width of 300 and centering, x = 80 + left - right.
+                    // maxWidth 460, a row width of 300 and centering, x = 80 + left.
                     var t = m_horizontalAlignment == HorizontalAlignment.Left ? 0f : m_horizontalAlignment == HorizontalAlignment.Right ? 1f : 0.5f;
 
-                    x = (maxWidth - w) * t + m_offset.left - m_offset.right;
+                    x = rowX = (maxWidth - w) * t + m_offset.left;
                 }
 
                 // y grows downward from the top edge, so it is negated for anchoredPosition.
