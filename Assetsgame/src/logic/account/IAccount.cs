@@ -36,9 +36,9 @@ namespace Assets.game.logic.account {
         void GiveFlipReward(int gold, int score);
 
         /// <summary>
-        /// onFeeTaked defaults to null, so callers may leave out the fee callback.
+        /// onFeeTaken defaults to null, so callers may leave out the fee callback.
         /// </summary>
-        Future<Assets.game.model.shared.award.AwardDef> SpinRoulette(SpinType spinType, System.Action onFeeTaked = null);
+        Future<Assets.game.model.shared.award.AwardDef> SpinRoulette(SpinType spinType, System.Action onFeeTaken = null);
 
         void AddAward(Assets.game.model.shared.award.AwardDef awardDef);
 

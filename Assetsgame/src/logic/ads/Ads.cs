@@ -140,7 +140,7 @@ namespace Assets.game.logic.ads
         /// <summary>
         /// Records a view for the rule without showing an ad.
         /// </summary>
-        public void ViewGameRewared()
+        public void ViewGameRewarded()
         {
             m_engine.ViewActions(ACTIONS.REWARDED.GAME);
         }

@@ -25,16 +25,16 @@ namespace Assets.game.logic.ads {
         /// </summary>
         public void OnActionsChecked (string key, float intervalSeconds, Action callback) {
             // Declared before assignment so the lambda can reschedule itself.
-            Action func = null;
-            func = () => {
+            Action poll = null;
+            poll = () => {
                 if (CheckActions(key)) {
                     callback();
                 } else {
-                    DraneTro.Async.Timer.Delayed(intervalSeconds, func);
+                    DraneTro.Async.Timer.Delayed(intervalSeconds, poll);
                 }
                 
             };
-            DraneTro.Async.Timer.Run(func);
+            DraneTro.Async.Timer.Run(poll);
         }
 
 
@@ -46,11 +46,11 @@ namespace Assets.game.logic.ads {
         public void RegisterActions (string key, AdsItemDef def) {
             // Actions are built up front, so bad config throws at registration. A duplicate key
             // throws only after all its actions are built.
-            IAction[] arr = new IAction[def.actions.Length];
-            for (int i = 0; i < arr.Length; i++) {
-                arr[i] = CreateAction(def.actions[i]);
+            IAction[] actions = new IAction[def.actions.Length];
+            for (int i = 0; i < actions.Length; i++) {
+                actions[i] = CreateAction(def.actions[i]);
             }
-            m_actions.Add(key, arr);
+            m_actions.Add(key, actions);
         }
 
         public int GetVariable (string name) {
@@ -62,14 +62,14 @@ namespace Assets.game.logic.ads {
         }
 
         public bool CheckActions (string name) {
-            IAction[] arr;
-            if (!m_actions.TryGetValue(name, out arr)) {
+            IAction[] actions;
+            if (!m_actions.TryGetValue(name, out actions)) {
                 throw new ArgumentOutOfRangeException("name", name);
             }
 
             // Stops at the first failing action, so later actions are neither checked nor logged.
             // An empty list passes.
-            foreach (var item in arr) {
+            foreach (var item in actions) {
                 if (!item.IsTrue(name)) {
                     return false;
                 }
@@ -78,24 +78,24 @@ namespace Assets.game.logic.ads {
         }
 
         public void UseActions (string name) {
-            IAction[] arr;
-            if (!m_actions.TryGetValue(name, out arr)) {
+            IAction[] actions;
+            if (!m_actions.TryGetValue(name, out actions)) {
                 throw new ArgumentOutOfRangeException("name", name);
             }
 
             // Lets actions record the use, such as restart offsets and interval timestamps.
-            foreach (var item in arr) {
+            foreach (var item in actions) {
                 item.OnUse();
             }
         }
 
         public void ViewActions (string name) {
-            IAction[] arr;
-            if (!m_actions.TryGetValue(name, out arr)) {
+            IAction[] actions;
+            if (!m_actions.TryGetValue(name, out actions)) {
                 throw new ArgumentOutOfRangeException("name", name);
             }
 
-            foreach (var item in arr) {
+            foreach (var item in actions) {
                 item.OnView();
             }
         }

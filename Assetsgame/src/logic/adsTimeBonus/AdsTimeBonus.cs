@@ -41,10 +41,10 @@ namespace Assets.game.logic.adsTimeBonus
                 {
                     // Reading the timer atom makes this value recompute every second.
                     m_timer.Get();
-                    var now = DateTime.Now - m_lastTime.value;
+                    var elapsed = DateTime.Now - m_lastTime.value;
                     var interval = TimeSpan.FromMinutes(GetAward().intervalMinutes);
                     // Clamped so hasBonus can compare against exactly zero.
-                    return now >= interval ? TimeSpan.Zero : interval - now;
+                    return elapsed >= interval ? TimeSpan.Zero : interval - elapsed;
                 }
             );
         }

@@ -50,7 +50,7 @@ namespace Assets.game.logic.analytics {
 		}
 
 		/// <summary>
-		/// level and step fill the two positional slots directly, so no parameter name is sent.
+		/// The level is sent as the parameter name, with step as its value.
 		/// </summary>
 		public virtual void GameTrigger(string level, string step) {
 			Report(EVENT_TRIGGER, level, step);

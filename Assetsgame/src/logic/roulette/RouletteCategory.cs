@@ -82,11 +82,11 @@ namespace Assets.game.logic.roulette
         /// The probability taken from the drawn item is spread over the others in proportion to
         /// their current share.
         /// </summary>
-        internal void RecalculateProbabilties(RouletteItem taked)
+        internal void RecalculateProbabilities(RouletteItem drawn)
         {
-            var currentProbabilityDecrease = taked.DecreaseProbability();
+            var currentProbabilityDecrease = drawn.DecreaseProbability();
             var list = new List<RouletteItem>(m_items);
-            list.Remove(taked);
+            list.Remove(drawn);
 
             var itemsProbabilitySum = 0f;
             foreach (var item in list)
@@ -96,10 +96,10 @@ namespace Assets.game.logic.roulette
 
             foreach (var item in list)
             {
-                // Sum is computed before any increase, so every item gets the same fraction of the
-                // removed amount.
-                var percente = currentProbabilityDecrease/itemsProbabilitySum;
-                item.IncreaseProbability(percente);
+                // Sum is computed before any increase, so every item grows by the same fraction of
+                // itself and the increases add up to the removed amount.
+                var fraction = currentProbabilityDecrease/itemsProbabilitySum;
+                item.IncreaseProbability(fraction);
             }
         }
     }

@@ -41,7 +41,7 @@ namespace Assets.game.logic.starterpack
             {
                 m_secondAtom.Get();
                 // Position within the repeating cycle, e.g. interval 60 and 200 minutes elapsed
-                // gives 80 minutes in seconds; a zero interval would divide by zero.
+                // gives 20 minutes in seconds; a zero interval would divide by zero.
                 return (int)(DateTime.Now - m_activationTime.value).TotalSeconds % (currentItem.intervalMinutes * 60);
             }
         }

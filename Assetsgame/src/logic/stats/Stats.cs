@@ -39,7 +39,7 @@ namespace Assets.game.logic.stats
 
 		public TimeSpan totalSessionsTimeSpan
 		{
-			get { return TimeSpan.FromMinutes((double) m_startTotalSessionLengthMinutes) + currentResumeTimeSpan; }
+			get { return TimeSpan.FromMinutes(m_startTotalSessionLengthMinutes) + currentResumeTimeSpan; }
 		}
 
 		public void Start()

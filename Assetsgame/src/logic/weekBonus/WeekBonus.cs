@@ -35,10 +35,10 @@ namespace Assets.game.logic.weekBonus
 
             canGetNextBonus = Atom.Func(() =>
             {
-                var val = timeToNextBonus.value;
-                if (val == null) return false;
+                var timeLeft = timeToNextBonus.value;
+                if (timeLeft == null) return false;
                 // Ready only when the countdown has reached zero.
-                return val.HasValue && val.Value == TimeSpan.Zero;
+                return timeLeft.HasValue && timeLeft.Value == TimeSpan.Zero;
             });
         }
 

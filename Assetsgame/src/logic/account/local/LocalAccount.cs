@@ -39,7 +39,7 @@ namespace Assets.game.logic.account.local
         readonly Atom<int> m_spinGoldFeeIndex;
         readonly Atom<int> m_spinTicketsFeeIndex;
         readonly Atom<string> m_activeKnife;
-        readonly Atom<string> m_activeCharacters;
+        readonly Atom<string> m_activeCharacter;
         readonly Atom<string> m_activeBox;
         readonly Atom<string[]> m_levels;
         readonly Atom<string[]> m_knives;
@@ -78,13 +78,13 @@ namespace Assets.game.logic.account.local
             m_adsDisabled = AtomStorage.BoolValue(m_storage, "adsdis", false);
             m_bestScore = AtomStorage.IntValue(m_storage, "best", 0);
             m_gold = AtomStorage.IntValue(m_storage, "gold", settings.m_initialGold);
-            m_tickets = AtomStorage.IntValue(m_storage, "tickets", settings.m_iitialTickets);
+            m_tickets = AtomStorage.IntValue(m_storage, "tickets", settings.m_initialTickets);
             // Fee indices index straight into the settings fee arrays. A stored index must stay
             // below the length of its array, or reading the fee throws.
             m_spinGoldFeeIndex = AtomStorage.IntValue(m_storage, "sg", settings.m_initialSpinGoldFeeIndex);
             m_spinTicketsFeeIndex = AtomStorage.IntValue(m_storage, "st", settings.m_initialSpinTicketFeeIndex);
             m_activeKnife = AtomStorage.StringValue(m_storage, "ak", settings.m_initialActiveKnife);
-            m_activeCharacters = AtomStorage.StringValue(m_storage, "ac", settings.m_initialActiveCharacter);
+            m_activeCharacter = AtomStorage.StringValue(m_storage, "ac", settings.m_initialActiveCharacter);
             m_activeBox = AtomStorage.StringValue(m_storage, "ab", settings.m_initialActiveBox);
             m_knives = AtomStorage.StringArrayValue(m_storage, "k", settings.m_initialKnives);
             m_characters = AtomStorage.StringArrayValue(m_storage, "c", settings.m_initialCharacters);
@@ -174,7 +174,7 @@ namespace Assets.game.logic.account.local
 
         public IAtom<string> activeKnife => m_activeKnife;
 
-        public IAtom<string> activeCharacter => m_activeCharacters;
+        public IAtom<string> activeCharacter => m_activeCharacter;
 
         public IAtom<string> activeBox => m_activeBox;
 
@@ -279,7 +279,7 @@ namespace Assets.game.logic.account.local
                 throw new ArgumentException();
             }
             m_log.DebugFormat("ActivateCharacter: {0}", character);
-            m_activeCharacters.value = character;
+            m_activeCharacter.value = character;
         }
 
         public void ActivateBox(string box)
@@ -344,7 +344,7 @@ namespace Assets.game.logic.account.local
         /// an item, then a concrete reward. The reward is granted and saved in the continuation.
         /// The resulting award is returned.
         /// </summary>
-        public Future<AwardDef> SpinRoulette(SpinType spinType, Action onFeeTaked = null)
+        public Future<AwardDef> SpinRoulette(SpinType spinType, Action onFeeTaken = null)
         {
             return Future
                 .Run(() =>
@@ -376,9 +376,9 @@ namespace Assets.game.logic.account.local
                             throw new ArgumentException();
                     }
 
-                    if (onFeeTaked != null)
+                    if (onFeeTaken != null)
                     {
-                        onFeeTaked();
+                        onFeeTaken();
                     }
 
                     // The index is raised only after the fee is charged, so this spin pays the old
@@ -422,13 +422,13 @@ namespace Assets.game.logic.account.local
                     // the reward is built.
                     ++category.goods;
 
-                    category.RecalculateProbabilties(rouletteItem);
+                    category.RecalculateProbabilities(rouletteItem);
 
                     switch (rouletteItem.type)
                     {
                         case "knife":
                         {
-                            // Picks from unowned droppable knives of that rarity. The category
+                            // Picks from unowned droppable knives of that rarity. The item
                             // filter above ensures this list has at least one entry.
                             var knifes = m_droppableKnivesByRarity[ItemUtils.GetRarity(rouletteItem.rarity)].value
                                 .Select(k => k.key)
@@ -458,8 +458,8 @@ namespace Assets.game.logic.account.local
                             spinData.reward = AwardDef.NewBoxAward(boxDef.key);
                             break;
                         }
-                        // Currency amounts are drawn from the item's amount, which
-                        // UpdateItemsAmounts sets from the gold fee.
+                        // Currency amounts are drawn from the item's amount; UpdateItemsAmounts
+                        // scales those with a gold multiplier by the gold fee.
                         case "gold":
                         {
                             var amount = rouletteItem.amount.Get();

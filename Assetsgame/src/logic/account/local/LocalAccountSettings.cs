@@ -9,7 +9,7 @@ namespace Assets.game.logic.account.local
     public sealed class LocalAccountSettings
     {
         public int m_initialGold;
-        public int m_iitialTickets;
+        public int m_initialTickets;
         public int m_initialSpinGoldFeeIndex;
         public int m_initialSpinTicketFeeIndex;
         public string m_initialActiveKnife;
@@ -27,7 +27,7 @@ namespace Assets.game.logic.account.local
         public LocalAccountSettings(RawNode config)
         {
             m_initialGold = config.GetInt("gold");
-            m_iitialTickets = config.GetInt("tickets");
+            m_initialTickets = config.GetInt("tickets");
             m_initialSpinGoldFeeIndex = config.GetInt("spin_gold_fee_index");
             m_initialSpinTicketFeeIndex = config.GetInt("spin_ticket_fee_index");
             m_initialActiveKnife = config.GetString("active_knife");

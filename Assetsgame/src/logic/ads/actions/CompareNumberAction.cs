@@ -5,24 +5,25 @@ using Assets.game.model.ads;
 namespace Assets.game.logic.ads.actions {
 	/// <summary>
 	/// Ads gate that passes when a registered engine variable, minus an offset, satisfies comp
-	/// against def.value. A missing variable or an unknown comp throws when the action is built.
+	/// against def.value. A null variable or an unknown comp throws when the action is built; an
+	/// unregistered variable throws when it is checked.
 	/// </summary>
 	internal class CompareNumberAction : IAction {
 		static readonly ILog m_log = LogManager.GetLogger("Ads");
 
 		readonly AdsActionDef m_def;
-		readonly AdsEngine	m_ads;
+		readonly AdsEngine	m_engine;
 		readonly IComp		m_comp;
 		/// <summary>
 		/// Variable value captured at the last use or view when afterUse is "restart". It starts at
 		/// 0, so the first check compares the raw value.
 		/// </summary>
 		int					m_offset;
-		int					m_clampedValue;
+		int					m_relativeValue;
 
-		public CompareNumberAction (AdsActionDef def, AdsEngine ads) {
+		public CompareNumberAction (AdsActionDef def, AdsEngine engine) {
 			m_def = def;
-			m_ads = ads;
+			m_engine = engine;
 			if (def.variable == null) {
 				throw new ArgumentNullException("variable", "null at " + name);
 			}
@@ -39,11 +40,11 @@ namespace Assets.game.logic.ads.actions {
 		public bool IsTrue (string caller) {
 			// Example: variable 12, offset 10, value 3, greater_or_equal gives 2 >= 3, which
 			// fails.
-			m_clampedValue = GetValue() - m_offset;
-			if (m_comp.IsTrue(m_clampedValue, m_def.value)) {
+			m_relativeValue = GetValue() - m_offset;
+			if (m_comp.IsTrue(m_relativeValue, m_def.value)) {
 				return true;
 			}
-			m_log.DebugFormat("{0} locked by {1}: {2}", caller, m_def.name, m_comp.Stringify(m_clampedValue, m_def.value));
+			m_log.DebugFormat("{0} locked by {1}: {2}", caller, m_def.name, m_comp.Stringify(m_relativeValue, m_def.value));
 			return false;
 		}
 
@@ -66,7 +67,7 @@ namespace Assets.game.logic.ads.actions {
 		}
 
 		int GetValue () {
-			return m_ads.GetVariable(m_def.variable);
+			return m_engine.GetVariable(m_def.variable);
 		}
 
 		private interface IComp {

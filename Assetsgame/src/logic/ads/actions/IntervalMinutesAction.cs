@@ -32,28 +32,27 @@ namespace Assets.game.logic.ads.actions {
 		public string name { get { return m_def.name; } }
 
 		public bool IsTrue (string caller) {
-			// The result is in minutes and is compared with value as minutes.
-			double seconds = (DateTime.Now - GetMinDefeatAdsWatchTime()).TotalMinutes;
-			if (seconds >= m_def.value) {
+			double minutes = (DateTime.Now - GetOldestUseTime()).TotalMinutes;
+			if (minutes >= m_def.value) {
 				return true;
 			}
-			m_log.DebugFormat("{0} locked by {1}: {2} < {3}", caller, m_def.name, Math.Round(seconds, 2), m_def.value);
+			m_log.DebugFormat("{0} locked by {1}: {2} < {3}", caller, m_def.name, Math.Round(minutes, 2), m_def.value);
 			return false;
 		}
 
 		public void OnUse () {
-			SetDefeatAdsLastWatchTime(DateTime.Now);
+			SetLastUseTime(DateTime.Now);
 
 		}
 
 		public void OnView () {}
 
-		DateTime GetMinDefeatAdsWatchTime () {
+		DateTime GetOldestUseTime () {
 			int ind = GetMinDateIndex(m_times);
 			return ind == -1 ? DateTime.MinValue : m_times[ind];
 		}
 
-		void SetDefeatAdsLastWatchTime (DateTime dt) {
+		void SetLastUseTime (DateTime dt) {
 			// Growing adds MinValue slots, which are filled first. Shrinking drops stored times
 			// from the end.
 			Array.Resize(ref m_times, m_def.countPerInterval);

@@ -209,7 +209,7 @@ namespace Assets.game.logic.analytics.DevToDev
             Buy("chapter", chapter);
         }
 
-        private CustomEventParams GetWathAdParam(string type, string source)
+        private CustomEventParams GetWatchAdParams(string type, string source)
         {
             var eventParams = new CustomEventParams();
             eventParams.AddParam("ads_type", type);
@@ -219,7 +219,7 @@ namespace Assets.game.logic.analytics.DevToDev
 
         private void WatchAd (string type, string source)
         {
-            Analytics.CustomEvent(EVENT_WATCHAD, GetWathAdParam(type, source));
+            Analytics.CustomEvent(EVENT_WATCHAD, GetWatchAdParams(type, source));
         }
 
         public override void WatchInterstitialAd()
@@ -259,7 +259,7 @@ namespace Assets.game.logic.analytics.DevToDev
         /// The ad type is always "rewarded" here; the passed type goes under "type" beside the
         /// level.
         /// </summary>
-        private void LevelWathAd(string type, string level)
+        private void LevelWatchAd(string type, string level)
         {
             var eventParams = new CustomEventParams();
             eventParams.AddParam("ads_type", "rewarded");
@@ -270,12 +270,12 @@ namespace Assets.game.logic.analytics.DevToDev
 
         public override void WatchGameDoubleRewardedAd(string level)
         {
-            LevelWathAd("gamedouble", level);
+            LevelWatchAd("gamedouble", level);
         }
 
         public override void WatchGameReliveRewardedAd(string level)
         {
-            LevelWathAd("gamerelive", level);
+            LevelWatchAd("gamerelive", level);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace Assets.game.logic.analytics.DevToDev
         /// </summary>
         public override void WatchCollectionRewardedAd(string item, ItemRarity rarity)
         {
-            var eventParams = GetWathAdParam("rewarded", "collections");
+            var eventParams = GetWatchAdParams("rewarded", "collections");
             eventParams.AddParam("item", item);
             eventParams.AddParam("item_rarity", ItemUtils.GetRarityKey(rarity));
             Analytics.CustomEvent(EVENT_WATCHAD, eventParams);
