@@ -54,19 +54,19 @@ namespace Assets.game
             m_ticket.frozen.value = m_ticket.account.value;
         }
 
-        public void SetBackVisible(bool flag)
+        public void SetBackVisible(bool visible)
         {
-            m_backVisible.value = flag;
+            m_backVisible.value = visible;
         }
 
-        public void SetGoldVisible(bool flag)
+        public void SetGoldVisible(bool visible)
         {
-            m_gold.shown.value = flag;
+            m_gold.shown.value = visible;
         }
 
-        public void SetTicketVisible(bool flag)
+        public void SetTicketVisible(bool visible)
         {
-            m_ticket.shown.value = flag;
+            m_ticket.shown.value = visible;
         }
 
         private sealed class CurrencyModel : ICurrencyModel

@@ -53,8 +53,8 @@ public class GameControl : MonoBehaviour {
     /// The character and the hammer stop for the pause menu and death; a chest or a tip only
     /// stops the clock.
     /// </summary>
-    public void SetPaused(PauseMask mask, bool flag) {
-        m_paused = flag ? m_paused | mask : m_paused & ~mask;
+    public void SetPaused(PauseMask mask, bool paused) {
+        m_paused = paused ? m_paused | mask : m_paused & ~mask;
         m_characterControl.enabled = m_hammerController.enabled = (m_paused & (PauseMask.Gameplay | PauseMask.Death)) == 0;
     }
 

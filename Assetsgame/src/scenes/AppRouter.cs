@@ -250,7 +250,7 @@ namespace Assets.game.scenes {
         public Future<AlertButton> Alert(string title, string message, bool cancellable, string positive = null, string negative = null) {
             var completer = new Completer<AlertButton>();
             IAppScene scene = null;
-            var b = AlertButton.Cancel;
+            var chosen = AlertButton.Cancel;
             PushScene(
                 () => scene = new AlertBoxScene(
                     this,
@@ -259,20 +259,20 @@ namespace Assets.game.scenes {
                     button => {
                         switch (button) {
                             case AlertBoxButton.Positive:
-                                b = AlertButton.Positive;
+                                chosen = AlertButton.Positive;
                                 break;
                             case AlertBoxButton.Negative:
-                                b = AlertButton.Negative;
+                                chosen = AlertButton.Negative;
                                 break;
                             case AlertBoxButton.Close:
-                                b = AlertButton.Cancel;
+                                chosen = AlertButton.Cancel;
                                 break;
                         }
                         RouteBack(scene);
                     }
                 ),
                 false,
-                () => { completer.Complete(b); }
+                () => { completer.Complete(chosen); }
             );
             return completer.future;
         }

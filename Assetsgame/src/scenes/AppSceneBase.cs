@@ -69,8 +69,8 @@ namespace Assets.game.scenes {
         /// Header flags are applied again on resume because a scene stacked on top may have changed
         /// them.
         /// </summary>
-        void IScene.SetPaused(bool flag) {
-            if (flag) {
+        void IScene.SetPaused(bool paused) {
+            if (paused) {
                 OnPause();
             }
             else {
@@ -80,10 +80,7 @@ namespace Assets.game.scenes {
         }
 
         private void UpdateHeaderView() {
-            var back = backButtonVisible;
-            var gold = goldVisible;
-            var ticket = ticketsVisible;
-            UpdateHeaderView(back, gold, ticket);
+            UpdateHeaderView(backButtonVisible, goldVisible, ticketsVisible);
         }
 
         public void UpdateHeaderView(bool? back, bool? gold, bool? ticket) {

@@ -82,7 +82,7 @@ namespace Assets.game.scenes {
         public SpriteAtlas[] resourceAtlases { get { return m_resourceAtlases; } }
         public string admobAppID { get { return m_appID.current; } }
         public string admobBannerAdUnitID { get { return m_bannerAdUnitID.current; } }
-        public string admobInerstitialAdUnitID { get { return m_interstitialAdUnitID.current; } }
+        public string admobInterstitialAdUnitID { get { return m_interstitialAdUnitID.current; } }
         public string admobRewardedAdUnitID { get { return m_rewardedAdUnitID.current; } }
         public string hockeyAppID { get { return m_hockeyAppID.current; } }
         public string serverApiUrl { get { return m_serverApiUrl; } }

@@ -20,7 +20,7 @@ namespace Assets.game.scenes {
         public TView view {
             get {
                 if (m_view == null) {
-                    throw new InvalidOperationException("Cannot assecc view until CreateView() call");
+                    throw new InvalidOperationException("Cannot access view until CreateView() call");
                 }
                 return m_view;
             }

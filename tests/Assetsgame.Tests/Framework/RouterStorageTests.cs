@@ -22,9 +22,9 @@ namespace Assetsgame.Tests
 				m_log = log;
 			}
 
-			public void SetPaused(bool flag)
+			public void SetPaused(bool paused)
 			{
-				m_log.Add((flag ? "pause " : "resume ") + m_name);
+				m_log.Add((paused ? "pause " : "resume ") + m_name);
 			}
 
 			public void Drop()

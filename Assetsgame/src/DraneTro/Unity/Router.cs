@@ -5,7 +5,7 @@ namespace DraneTro.Unity
 {
 	public interface IScene
 	{
-		void SetPaused(bool flag);
+		void SetPaused(bool paused);
 	}
 
 	public interface IDroppable

@@ -47,9 +47,9 @@ namespace Assets.game.scenes.game
 		public const string PREFS_CONTROL_MODE_KEY = "game_control_type";
 		private GameControlMode gameControlMode
 		{
-			// An unset preference reads as mode 1. Whether the player has chosen yet is tested
+			// An unset preference reads as Joystick. Whether the player has chosen yet is tested
 			// separately with HasKey, not through this default.
-			get => (GameControlMode)PlayerPrefs.GetInt(PREFS_CONTROL_MODE_KEY, 1);
+			get => (GameControlMode)PlayerPrefs.GetInt(PREFS_CONTROL_MODE_KEY, (int)GameControlMode.Joystick);
 			set
 			{
 				PlayerPrefs.SetInt(PREFS_CONTROL_MODE_KEY, (int)value);
@@ -69,8 +69,8 @@ namespace Assets.game.scenes.game
 		protected readonly ItemRepo m_itemRepo = Locator.Resolve<ItemRepo>();
 
 		private readonly RateUs m_rateUs = Locator.Resolve<RateUs>();
-		private ChestInteractor m_woodenChestInterator = Locator.Resolve<ChestInteractor>(Defines.Interactors.Chest.Wooden);
-		private ChestInteractor m_goldenChestInterator = Locator.Resolve<ChestInteractor>(Defines.Interactors.Chest.Golden);
+		private ChestInteractor m_woodenChestInteractor = Locator.Resolve<ChestInteractor>(Defines.Interactors.Chest.Wooden);
+		private ChestInteractor m_goldenChestInteractor = Locator.Resolve<ChestInteractor>(Defines.Interactors.Chest.Golden);
 
 		protected GameControl m_game;
 		protected Assets.game.views.game.GameView m_gameView;
@@ -421,7 +421,6 @@ namespace Assets.game.scenes.game
 		{
 			var checkpoint = new GameCheckpointViewModel(m_totalGold);
 			var chest = CreateChest();
-			var query = m_queryModel;
 			var joystick = CreateJoystick();
 			
 			var gold = new CurrencyModel("gold_pack", m_visibleGold, true)
@@ -430,18 +429,17 @@ namespace Assets.game.scenes.game
 				onParticlesStop = OnAllGameCoinsSimulated
 			};
 			
-			var viewModel = new GameViewModel
+			return new GameViewModel
 			(
 				checkpoint,
 				chest,
-				query,
+				m_queryModel,
 				gold,
 				joystick,
 				Jump,
 				() => PauseGame(),
 				() => PauseGame()
 			);
-			return viewModel;
 		}
 
 		private ICollectionItemViewModel CreateItem(AwardDef award)
@@ -463,12 +461,12 @@ namespace Assets.game.scenes.game
 					var item = m_itemRepo.GetItem(award);
 					var key = item.key;
 					var state = Atom.Func(() => KnifeState.None);
-					var name = Atom.Func(() => string.Empty);
+					var price = Atom.Func(() => string.Empty);
 					var rarity = Atom.Func(() => ItemUtils.GetRarityKey(item.rarity));
 					var icon = Atom.Func(() => m_resources.LoadSprite(item.icon));
-					var info = Atom.Func(() => string.Empty);
+					var requirement = Atom.Func(() => string.Empty);
 					Action action = () => { };
-					return new CollectionKnifeViewModel(key, state, name, rarity, icon, info, action);
+					return new CollectionKnifeViewModel(key, state, price, rarity, icon, requirement, action);
 				}
 				default:
 					throw new ArgumentException("Unknown award type " + award.type);
@@ -527,7 +525,7 @@ namespace Assets.game.scenes.game
 
 		private void UnlockChest()
 		{
-			var chestInteractor = m_chestType.value == Chest.CheastMode.Golden ? m_goldenChestInterator : m_woodenChestInterator;
+			var chestInteractor = m_chestType.value == Chest.CheastMode.Golden ? m_goldenChestInteractor : m_woodenChestInteractor;
 			// When the interactor cannot unlock, only an alert is shown. The chest stays open and
 			// the Chest pause stays set.
 			if (!chestInteractor.canUnlock)

@@ -36,7 +36,7 @@ namespace Assets.game.scenes.game
 
 	/// <summary>
 	/// Holds chest state as atoms. The public properties start out bound to the private atoms, so
-	/// SetTitle and SetUnlocked reach the view unless a caller reassigns them.
+	/// SetTitle reaches the view unless a caller reassigns title; no view reads unlocked.
 	/// </summary>
 	internal class GameChestViewModel : IGameChestViewModel
 	{
@@ -80,13 +80,9 @@ namespace Assets.game.scenes.game
 			m_unlocked.value = unlocked;
 		}
 
-		/// <summary>
-		/// The argument is a localization key, not display text; the stored title is the localized
-		/// string.
-		/// </summary>
-		public void SetTitle(string title)
+		public void SetTitle(string key)
 		{
-			m_title.value = DraneTro.Localization.Localization.Localize(title);
+			m_title.value = DraneTro.Localization.Localization.Localize(key);
 		}
 		#endregion
 	}

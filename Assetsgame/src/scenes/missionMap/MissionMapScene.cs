@@ -34,10 +34,10 @@ namespace Assets.game.scenes.missionMap {
 
         public Future Load (Action<float> progress) {
             var defs = Locator.Resolve<LevelsRepo>().chapters;
-            var num = 0;
+            var levelNum = 0;
             var chapters = defs.Select((def, i) => new {
                 def,
-                revealed = new Revealed(def, i + 1, def.levels.Select(level => new Level(this, level, ++num)).ToArray()),
+                revealed = new Revealed(def, i + 1, def.levels.Select(level => new Level(this, level, ++levelNum)).ToArray()),
                 locked = i > 0 ? new Locked(this, def, i + 1, defs[i - 1]) : null
             }).ToArray();
             items = Atom.Func(() => chapters

@@ -25,8 +25,8 @@ namespace Assets.game.scenes.settings
             private readonly IAppRouter m_router;
             private readonly IStorage m_localStorage = Locator.Resolve<IStorage>(Defines.ServiceNames.LocalStorage);
             private readonly Quests m_quests = Locator.Resolve<Quests>();
-            private readonly AudioGroupMutedAtom m_music = new AudioGroupMutedAtom(Defines.AudioTags.MUSIC);
-            private readonly AudioGroupMutedAtom m_effects = new AudioGroupMutedAtom(Defines.AudioTags.EFFECTS);
+            private readonly AudioGroupMutedAtom m_musicMuted = new AudioGroupMutedAtom(Defines.AudioTags.MUSIC);
+            private readonly AudioGroupMutedAtom m_effectsMuted = new AudioGroupMutedAtom(Defines.AudioTags.EFFECTS);
             private readonly Atom<bool> m_signedIn;
             // The current quest's index; settings change it only by a skip.
             private readonly Atom<int> m_quest;
@@ -36,8 +36,8 @@ namespace Assets.game.scenes.settings
                 m_router = router;
                 m_signedIn = Atom.Value(m_localStorage.GetInt(Defines.LOGIN_STATE_PREFS_KEY, 0) == 1);
                 m_quest = Atom.Value(m_quests.current);
-                sound = Atom.Func(() => Localization.Localize(m_music.value ? Defines.LOCA.SETTINGS_OFF : Defines.LOCA.SETTINGS_ON));
-                effects = Atom.Func(() => Localization.Localize(m_effects.value ? Defines.LOCA.SETTINGS_OFF : Defines.LOCA.SETTINGS_ON));
+                sound = Atom.Func(() => Localization.Localize(m_musicMuted.value ? Defines.LOCA.SETTINGS_OFF : Defines.LOCA.SETTINGS_ON));
+                effects = Atom.Func(() => Localization.Localize(m_effectsMuted.value ? Defines.LOCA.SETTINGS_OFF : Defines.LOCA.SETTINGS_ON));
                 lang = Atom.Func(() => Localization.Localize(Defines.LOCA.SETTINGS_LANGUAGE));
                 social = Atom.Func(() => Localization.Localize(m_signedIn.value ? Defines.LOCA.SETTINGS_SIGN_OUT : Defines.LOCA.SETTINGS_SIGN_IN));
                 vk = Atom.Func(() => Localization.Localize(Defines.LOCA.SETTINGS_VK));
@@ -63,12 +63,12 @@ namespace Assets.game.scenes.settings
 
             public void OnSoundClick()
             {
-                Audio.SetGroupMuted(Defines.AudioTags.MUSIC, !m_music.value);
+                Audio.SetGroupMuted(Defines.AudioTags.MUSIC, !m_musicMuted.value);
             }
 
             public void OnEffectsClick()
             {
-                Audio.SetGroupMuted(Defines.AudioTags.EFFECTS, !m_effects.value);
+                Audio.SetGroupMuted(Defines.AudioTags.EFFECTS, !m_effectsMuted.value);
             }
 
             public void OnLangClick()

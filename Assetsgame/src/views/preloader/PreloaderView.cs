@@ -78,10 +78,10 @@ namespace Assets.game.views.preloader
 			SetAuth(false);
 		}
 
-		void SetAuth(bool flag)
+		void SetAuth(bool auth)
 		{
-			m_authRoot.SetActive(flag);
-			m_loadingRoot.SetActive(!flag);
+			m_authRoot.SetActive(auth);
+			m_loadingRoot.SetActive(!auth);
 			// Switching between sign-in and loading always hides the ads lock. Call SetAds after
 			// this if the lock should stay visible.
 			m_adsLock.SetActive(false);
