@@ -28,9 +28,9 @@ public class HammerController : MonoBehaviour {
     /// </summary>
     void Update() {
         if (currentControl == MethodControl.Clicker && Input.GetMouseButton(0)) {
-            var character = FindObjectOfType<GameControl>().m_characterControl.transform.position;
-            var offset = Camera.main.ScreenToWorldPoint(Input.mousePosition) - character;
-            transform.position = character + (offset.magnitude > m_reach ? offset.normalized * m_reach : offset);
+            var characterPosition = FindObjectOfType<GameControl>().m_characterControl.transform.position;
+            var offset = Camera.main.ScreenToWorldPoint(Input.mousePosition) - characterPosition;
+            transform.position = characterPosition + (offset.magnitude > m_reach ? offset.normalized * m_reach : offset);
         }
     }
 }

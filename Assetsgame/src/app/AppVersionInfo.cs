@@ -19,13 +19,13 @@ namespace Assets.game.app
         {
             versionInfo = null;
             if (string.IsNullOrEmpty(str)) return false;
-            var spl = str.Split('/');
-            if (spl.Length != 2) return false;
+            var parts = str.Split('/');
+            if (parts.Length != 2) return false;
 
             int buildVersion;
-            if (!int.TryParse(spl[0], out buildVersion)) return false;
+            if (!int.TryParse(parts[0], out buildVersion)) return false;
 
-            var bundleVersion = spl[1];
+            var bundleVersion = parts[1];
             // The bundle part keeps its leading "b".
             if (!bundleVersion.StartsWith("b")) return false;
 

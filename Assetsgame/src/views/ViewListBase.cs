@@ -123,7 +123,7 @@ namespace Assets.game.views
                 throw new ArgumentNullException(nameof(models));
             }
 
-            var v = NextVersion();
+            var version = NextVersion();
             PrepareRender();
 
             var index = 0;
@@ -132,7 +132,7 @@ namespace Assets.game.views
             {
                 // A newer Render, RenderDelayed or RemoveAll bumped the version. The chain stops
                 // here, and the next PrepareRender clears m_next.
-                if (v != m_version)
+                if (version != m_version)
                 {
                     return;
                 }
@@ -189,14 +189,14 @@ namespace Assets.game.views
                 throw new ArgumentNullException(nameof(models));
             }
 
-            var v = NextVersion();
+            var version = NextVersion();
             PrepareRender();
 
             var index = 0;
             Action action = null;
             action = () =>
             {
-                if (v != m_version)
+                if (version != m_version)
                 {
                     return;
                 }

@@ -105,24 +105,24 @@ namespace Assets.game.views.collection
 		{
 			int hiddenCount = m_hiddenCount.value;
 			// Turned back into an absolute index, the first panel after the visible range.
-			int visibleCount = m_visibleCount.value + hiddenCount;
+			int visibleEnd = m_visibleCount.value + hiddenCount;
 
 			float position = m_offset.top;
 
-			var knives = this.model.panels.value;
+			var panels = this.model.panels.value;
 			for (int i = 0; i < hiddenCount; i++)
-				position += m_knivesPanelPrefab.CalcHeight(knives[i]).y;
+				position += m_knivesPanelPrefab.CalcHeight(panels[i]).y;
 
-			m_panelViews.Render(m_visiblePanels.value, (view, model)=>
+			m_panelViews.Render(m_visiblePanels.value, (view, panel)=>
 			{
 				view.rectTransform.anchoredPosition = Vector2.down * position;
-				position += m_knivesPanelPrefab.CalcHeight(model).y;
+				position += m_knivesPanelPrefab.CalcHeight(panel).y;
 			});
 
 			// Heights of panels below the viewport are still added so the scroll content keeps its
 			// full length.
-			for (int i = visibleCount; i < knives.Length; i++)
-				position += m_knivesPanelPrefab.CalcHeight(knives[i]).y;
+			for (int i = visibleEnd; i < panels.Length; i++)
+				position += m_knivesPanelPrefab.CalcHeight(panels[i]).y;
 
 			var sizeDelta = m_scrollContent.sizeDelta;
 			sizeDelta.y = position + m_offset.bottom;

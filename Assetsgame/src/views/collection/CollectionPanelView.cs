@@ -83,19 +83,18 @@ namespace Assets.game.views.collection
 		{
 			base.Activate();
 
-			// The item and separator lists are created once and kept across activations so pooled
-			// views get reused.
+			// The item and separator lists are created once and kept across activations.
 			if(m_itemViews == null)
 				m_itemViews = new PooledKeyedViewList<ICollectionItemView, ICollectionItemViewModel>(
-					model =>
+					item =>
 					{
-						if (model is ICollectionKnifeViewModel)
+						if (item is ICollectionKnifeViewModel)
 							return m_knifeViewPrefab;
-						if (model is ICollectionLevelViewModel)
+						if (item is ICollectionLevelViewModel)
 							return m_levelViewPrefab;
-						if (model is ICollectionBonusViewModel)
+						if (item is ICollectionBonusViewModel)
 							return m_bonusViewPrefab;
-						if (model is ICollectionCurrencyViewModel)
+						if (item is ICollectionCurrencyViewModel)
 							return m_currencyViewPrefab;
 						// Any item model that is not a knife, level, bonus or currency model
 						// throws.

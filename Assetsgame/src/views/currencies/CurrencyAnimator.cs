@@ -65,7 +65,7 @@ namespace Assets.game.views.currencies
 
             // Points from the target to the emitter. It serves as the normal of the plane through
             // the target.
-            Vector3 normalizeOrigin = this.transform.position - m_target.position;
+            Vector3 planeNormal = this.transform.position - m_target.position;
 
             var aliveParticlesCount = m_particleSystem.GetParticles(m_particles);
             // Reached only while playing. Stop makes later frames return early, so onStop fires
@@ -90,7 +90,7 @@ namespace Assets.game.views.currencies
 
                 // A dot product of zero or less means the particle has reached or passed the
                 // target plane. Zero lifetime removes it, so the event fires once per particle.
-                if (Vector3.Dot(normalizeOrigin, p.position - m_target.position) <= 0)
+                if (Vector3.Dot(planeNormal, p.position - m_target.position) <= 0)
                 {
                     p.remainingLifetime = 0;
                     m_onParticleDestroyed.Invoke();

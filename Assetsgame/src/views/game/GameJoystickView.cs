@@ -29,11 +29,8 @@ namespace Assets.game.views.game
         [Range(0f, 1f)]
         private float m_joystickOverflow = 0.2f;
 
-        /// <summary>
-        /// Vector3.one converts to (10, 10) here.
-        /// </summary>
         [SerializeField]
-        private Vector2 m_areaOffset = Vector3.one * 10;
+        private Vector2 m_areaOffset = new Vector2(10, 10);
 
         private RectTransform m_joystickRect;
         private RectTransform m_stickRect;
@@ -90,14 +87,14 @@ namespace Assets.game.views.game
             if (m_movable && RectTransformUtility.ScreenPointToLocalPointInRectangle(joystickArea, eventData.pressPosition, eventData.pressEventCamera, out touchPos)) {
                 var position = touchPos - m_stickRect.anchoredPosition;
 
-                // The margin is half the background plus the area offset, which keeps the
+                // The least position is half the background plus the area offset, which keeps the
                 // background inside the area. For example, 200 and 10 give 110.
-                var stich = m_backSize * 0.5f + m_areaOffset;
-                var reverse = this.m_areaSize - stich;
+                var minPosition = m_backSize * 0.5f + m_areaOffset;
+                var maxPosition = this.m_areaSize - minPosition;
 
                 // Отзеркаливание для перевода в левосторонюю систему
-                position.x = - Mathf.Clamp(-position.x, stich.x, reverse.x);
-                position.y = Mathf.Clamp(position.y, stich.y, reverse.y);
+                position.x = - Mathf.Clamp(-position.x, minPosition.x, maxPosition.x);
+                position.y = Mathf.Clamp(position.y, minPosition.y, maxPosition.y);
 
                 this.m_joystickRect.anchoredPosition = position;
             }
@@ -131,8 +128,7 @@ namespace Assets.game.views.game
                 // Converts back to units: half the travel times the clamped value.
                 m_stickRect.anchoredPosition = Vector2.Scale(deltaScale, m_stickAreaSize) * 0.5f;
 
-                // Sends x and y, with z left at 0.
-                model.onMove.TryInvoke(new Vector3(deltaScale.x, deltaScale.y));
+                model.onMove.TryInvoke(deltaScale);
             }
         }
     }

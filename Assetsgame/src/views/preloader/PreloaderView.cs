@@ -64,7 +64,7 @@ namespace Assets.game.views.preloader
 
             // Moves the slider toward the model's progress by at most speed times the frame delta.
             // At speed 200 and 0.02 s per frame, that is 4 units per frame.
-            m_progress.value = Mathf.MoveTowards(m_progress.value, (float)model.progress.value, m_progressSpeed * Time.deltaTime);
+            m_progress.value = Mathf.MoveTowards(m_progress.value, model.progress.value, m_progressSpeed * Time.deltaTime);
 		}
 
 		public void ShowAuth(Action<bool> callback)

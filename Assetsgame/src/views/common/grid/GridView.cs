@@ -48,36 +48,36 @@ namespace Assets.game.views.common.grid
             // Inner width in whole units is the container width minus the left and right offsets.
             // For example, 500 wide with 20 + 20 offsets gives 460.
             var maxWidth = (int)rectTransform.rect.size.x - m_offset.horizontal;
-            var startIndex = 0;
+            var itemIndex = 0;
             var x = 0f;
             var rowX = 0f;
             float y = m_offset.top;
             float? height = null;
 
-            m_itemViews.Render(items, (view, model) =>
+            m_itemViews.Render(items, (view, item) =>
             {
-                var itemSize = CalcSize(model);
+                var itemSize = CalcSize(item);
 
                 // A row starts at the first item or when this item would overflow. The lookahead
                 // below measures the following items first, so the row width and tallest height
                 // are known before anything is placed.
                 if (!height.HasValue || x - rowX + itemSize.x > maxWidth)
                 {
-                    var maxItemHight = itemSize.y;
-                    var w = itemSize.x;
+                    var rowHeight = itemSize.y;
+                    var rowWidth = itemSize.x;
 
-                    // The lookahead uses startIndex as the current item's index. That holds
+                    // The lookahead uses itemIndex as the current item's index. That holds
                     // because the callback runs once per model in order and increments it.
-                    for (var index = startIndex + 1; index < items.Length; index++)
+                    for (var index = itemIndex + 1; index < items.Length; index++)
                     {
                         var nextItem = items[index];
                         var nextSize = CalcSize(nextItem);
 
                         var itemWidth = nextSize.x + m_space.x;
-                        if (w + itemWidth <= maxWidth)
+                        if (rowWidth + itemWidth <= maxWidth)
                         {
-                            maxItemHight = Mathf.Max(maxItemHight, nextSize.y);
-                            w += itemWidth;
+                            rowHeight = Mathf.Max(rowHeight, nextSize.y);
+                            rowWidth += itemWidth;
                         }
                         else
                         {
@@ -90,25 +90,24 @@ namespace Assets.game.views.common.grid
                         y += height.Value + m_space.y;
                     }
 
-                    height = maxItemHight;
+                    height = rowHeight;
 
                     // Left maps to 0, Right to 1, anything else centers. For example, with
                     // maxWidth 460, a row width of 300 and centering, x = 80 + left.
                     var t = m_horizontalAlignment == HorizontalAlignment.Left ? 0f : m_horizontalAlignment == HorizontalAlignment.Right ? 1f : 0.5f;
 
-                    x = rowX = (maxWidth - w) * t + m_offset.left;
+                    x = rowX = (maxWidth - rowWidth) * t + m_offset.left;
                 }
 
                 // y grows downward from the top edge, so it is negated for anchoredPosition.
                 var position = new Vector2(x, -y);
-                var holderPivot = view.rectTransform.pivot;
 
                 // Anchoring to the container's top-left corner lets position act as a top-left
                 // offset, whatever the view's pivot.
                 view.rectTransform.anchorMax = view.rectTransform.anchorMin = new Vector2(0f, 1f);
-                view.rectTransform.anchoredPosition = RectTools.CornerPositionToAnchored(position, holderPivot, itemSize, RectTools.Corner.TopLeft);
+                view.rectTransform.anchoredPosition = RectTools.CornerPositionToAnchored(position, view.rectTransform.pivot, itemSize, RectTools.Corner.TopLeft);
 
-                startIndex++;
+                itemIndex++;
                 x += (itemSize.x + m_space.x);
             }
             );
@@ -140,7 +139,6 @@ namespace Assets.game.views.common.grid
             var firstRowSize = CalcSize(items[0]);
             var currentRowMaxHeight = firstRowSize.y;
             var currentRowWidth = firstRowSize.x;
-            var rowCounter = 1;
 
             for (var index = 1; index < items.Length; index++)
             {
@@ -158,7 +156,6 @@ namespace Assets.game.views.common.grid
                     totalHeight += currentRowMaxHeight + m_space.y;
                     currentRowWidth = itemSize.x;
                     currentRowMaxHeight = itemSize.y;
-                    rowCounter++;
                 }
             }
 
@@ -169,8 +166,8 @@ namespace Assets.game.views.common.grid
 
         private Vector2 CalcSize(TItemViewModel itemModel)
         {
-            // Measures with the view that ResolveView returns for this model. The pool uses that
-            // same selector to create item views.
+            // Measures with the view that ResolveView returns for this model. m_itemViews uses
+            // that same selector to create item views.
             return ResolveView(itemModel).CalcSize(itemModel);
         }
     }

@@ -5,7 +5,7 @@ namespace Assets.game.views.common.list {
     /// CalcSize takes the model as an argument, so a size can be computed for any model, not only
     /// the bound one.
     /// </summary>
-    public interface IListItemView<TListItemView> : IView<TListItemView>, IView {
-        Vector2 CalcSize(TListItemView model);
+    public interface IListItemView<TItemViewModel> : IView<TItemViewModel>, IView {
+        Vector2 CalcSize(TItemViewModel model);
     }
 }
